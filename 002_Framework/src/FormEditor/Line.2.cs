@@ -1,0 +1,26 @@
+using System.Drawing;
+
+using Framework.Xml;
+using Framework.UI;
+
+namespace Framework.FormEditor
+{
+	#region Line Interface
+	/// <summary>
+	/// Straight line element given by its two end points.
+	/// </summary>
+	public interface Line
+	{
+		PointF A
+		{
+			get;
+			set;
+		}
+		PointF B
+		{
+			get;
+			set;
+		}
+	}
+	#endregion Line Interface
+}
