@@ -10,3 +10,33 @@ namespace Framework
 
 	public delegate void CommandDelegate();
 }
+
+namespace Framework
+{
+	public class CommandClass
+	{
+		private CommandClass()
+		{
+		}
+
+		public static Command BridgeForDelegate(CommandDelegate d)
+		{
+			return new DelegateBridge(d);
+		}
+
+		private class DelegateBridge : Command
+		{
+			private CommandDelegate _d;
+
+			public DelegateBridge(CommandDelegate d)
+			{
+				_d = d;
+			}
+
+			public void Run()
+			{
+				_d();
+			}
+		}
+	}
+}

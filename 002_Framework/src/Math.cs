@@ -60,5 +60,27 @@ namespace Framework
 			if (a.CompareTo(b)>0)return a;
 			return b;
 		}
+		// The overloads below pass on to System.Math, which this class hides inside Framework.
+		public static int Max(int a,int b){
+			return System.Math.Max(a,b);
+		}
+		public static float Max(float a,float b){
+			return System.Math.Max(a,b);
+		}
+		public static decimal Floor(decimal d){
+			return System.Math.Floor(d);
+		}
+		public static decimal Round(decimal d){
+			return System.Math.Round(d);
+		}
+		public static decimal Abs(decimal d){
+			return System.Math.Abs(d);
+		}
+		public static int DivRem(int a,int b,out int result){
+			return System.Math.DivRem(a,b,out result);
+		}
+		public static long DivRem(long a,long b,out long result){
+			return System.Math.DivRem(a,b,out result);
+		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 namespace Framework.UI.Positioning {
+	using Control = System.Windows.Forms.Control;
 
 	/// <summary>
 	/// Lays elements out in a grid. Each column aligns its cells at a shared x, and each line

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Framework.Variables;
 namespace Framework.UI.WindowsForms 
 {
+	using Control = System.Windows.Forms.Control;
 	
 	/// <summary>
 	/// Routes key events to registered actions. The first registered pair whose key and modifiers
@@ -315,7 +316,7 @@ namespace Framework.UI.WindowsForms
 			_controlsToAdd.Add(l);
 			_currentLine.SetColumn(0, l);
 			_labels.Add(l);
-			return new ControlBridgeToLabel(l, (Area)this);
+			return new ControlBridgeToLabel(l, this);
 		}
 		
 		private void CalcLabelsWidth()

@@ -4,6 +4,8 @@ using System.Drawing;
 
 namespace Framework.UI.WindowsForms
 {
+	using Control = System.Windows.Forms.Control;
+	using Label = System.Windows.Forms.Label;
 	public class ControlHelper
 	{
 		private ControlHelper()

@@ -4,6 +4,7 @@ using Framework.UI.Positioning;
 
 namespace Framework.UI.WindowsForms
 {
+	using Control = System.Windows.Forms.Control;
 	/// <summary>
 	/// Keeps a target control in a fixed relation to an anchor control by re-running a strategy
 	/// whenever the anchor moves or resizes. Instances are never held by callers; the anchor's

@@ -4,6 +4,7 @@ using System.Drawing;
 
 namespace Framework.UI.WindowsForms
 {
+	using Label = System.Windows.Forms.Label;
 	internal class WFFormWithResultButtons : FormWithResultButtons, Area, ResultButtonsContainer, ImageableItem
 	{
 		public static FriendlyForm GetWizardForm(string formName, object[] formatParams)

@@ -1,0 +1,18 @@
+namespace Framework
+{
+	/// <summary>
+	/// An error whose message is already translated and formatted, so it is shown as it is.
+	/// </summary>
+	public class Exception : System.Exception
+	{
+		public Exception(string format, params object[] formatParams)
+			: base(MultiLengualSupport.TranslateFormat(format, formatParams))
+		{
+		}
+
+		public Exception(string format, System.Exception inner, params object[] formatParams)
+			: base(MultiLengualSupport.TranslateFormat(format, formatParams), inner)
+		{
+		}
+	}
+}
