@@ -1,9 +1,6 @@
 using System;
 using NUnit.Framework;
-using Framework.Parse;
-using Framework.Tables;
 using Framework.FrameWorkTypes;
-using Framework.FormEditor.Drawing;
 
 namespace LinearLine
 {

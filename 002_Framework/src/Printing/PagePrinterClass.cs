@@ -66,9 +66,9 @@ namespace Framework.Printing
         /// </summary>
         private void ClosePreviousPage()
         {
-            // A page with no commands, or no page at all, gets no footers. This makes repeated
+            // A page already closed, or no page at all, gets no footers. This makes repeated
             // calls to Close, GetPages and GetPrintCommandString harmless.
-            if (_pages.Count == 0 || _commandsInPage.Count == 0)
+            if (!_pageStarted)
                 return;
 
             // A data run still open when the page ends gets its data footer on this page.
@@ -94,8 +94,9 @@ namespace Framework.Printing
                 DataFooters();
 
             // Room for the page footers is always reserved. Example: height 100, footers 10, used
-            // 85, command 10 gives 105 > 100, so a new page starts.
-            if(SpaceForPageFooter + command.Height + CurrentPageOfset > _pageHeight)
+            // 85, command 10 gives 105 > 100, so a new page starts. Headers and footers fit in
+            // the room kept for them.
+            if(!_excecuting && SpaceForPageFooter + command.Height + CurrentPageOfset > _pageHeight)
                 NewPage();
             
             
@@ -212,7 +213,7 @@ namespace Framework.Printing
         }
         private void PageFooters()
         {
-            
+            ExcecuteCommands(_pageFooters);
         }
 
         private void DataHeaders()
