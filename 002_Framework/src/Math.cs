@@ -82,5 +82,11 @@ namespace Framework
 		public static long DivRem(long a,long b,out long result){
 			return System.Math.DivRem(a,b,out result);
 		}
+		public static float Min(float a,float b){
+			return System.Math.Min(a,b);
+		}
+		public static float Abs(float f){
+			return System.Math.Abs(f);
+		}
 	}
 }

@@ -28,6 +28,7 @@ namespace Framework.FormEditor
 
 		private PointF _sa = PointF.Empty; //simulated a
 		private PointF _sb; //simulated b
+		private bool _simulating;
 
 		private ArrayList _changeListeners = new ArrayList();
 		private MarkState _markState = new UnMarked();
@@ -62,7 +63,7 @@ namespace Framework.FormEditor
 		public void Paint(DrawingBoard g, bool includeMarkingInformation)
 		{
 			g.DrawLine(_a.Val,_b.Val,_color.Val,_width.Val);
-			if (_sa != PointF.Empty)
+			if (_simulating)
 				g.DrawSimulatedLine(_sa,_sb);
 
 			if (includeMarkingInformation) _markState.Paint(g);
@@ -94,6 +95,7 @@ namespace Framework.FormEditor
 
 			_sa = FrameWorkTypes.PointF.OffSet(_sa,c.xDelta,c.yDelta);
 			_sb = FrameWorkTypes.PointF.OffSet(_sb,c.xDelta + c.wDelta,c.yDelta + c.hDelta);
+			_simulating = true;
 
 			IChanged();
 		}
@@ -101,18 +103,18 @@ namespace Framework.FormEditor
 		// when the user decides not to resize
 		public void CancelSimulation()
 		{
-			_sa = PointF.Empty;
+			_simulating = false;
 			IChanged();
 		}
 		
 		// when the user commits to a new size
 		public void CommitSimulation()
 		{
-			if (_sa == PointF.Empty) //we nothing to commit
+			if (!_simulating) //we nothing to commit
 				return;
 			_a.Val = _sa;
 			_b.Val = _sb;
-			_sa = PointF.Empty;
+			_simulating = false;
 			
 			IChanged();
 		}
@@ -165,18 +167,27 @@ namespace Framework.FormEditor
 		#region Logic Helper Methods
 		public bool Contains(PointF p)
 		{
-            return LinearLine.LineFactory.CreateNewLine(_a.Val, _b.Val, _width.Val).Contains(p, 2.0f);
+            return LinearLine.LineFactory.CreateNewLine(_a.Val, _b.Val, _width.Val).Contains(p, 0.5f);
 		}
 		#endregion
 		
 		#region Overridden
 		public bool IntersectsWith(RectangleF rect)
 		{
-			if (rect.Contains(_a.Val) || rect.Contains(_b.Val))
-				return true;
-			else
-				return false;
-			
+			// Clips A + t(B - A), 0 <= t <= 1, to the rectangle, edges included.
+			float t0 = 0, t1 = 1, dx = _b.Val.X - _a.Val.X, dy = _b.Val.Y - _a.Val.Y;
+			float[] p = {-dx, dx, -dy, dy};
+			float[] q = {_a.Val.X - rect.Left, rect.Right - _a.Val.X, _a.Val.Y - rect.Top, rect.Bottom - _a.Val.Y};
+			for (int i = 0; i < 4; i++)
+			{
+				if (p[i] == 0 && q[i] < 0)
+					return false;
+				if (p[i] < 0)
+					t0 = Math.Max(t0, q[i] / p[i]);
+				else if (p[i] > 0)
+					t1 = Math.Min(t1, q[i] / p[i]);
+			}
+			return t0 <= t1;
 		}
 		#endregion
 

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using Framework.Parse;
-using Framework.Xml;
 using Framework.UI;
 
 namespace Framework.FormEditor

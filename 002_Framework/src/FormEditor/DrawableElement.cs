@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Framework.Xml;
 using Framework.Printing;
 using Framework.UI;
 using Framework.UI.Positioning;

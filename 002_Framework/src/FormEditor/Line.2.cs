@@ -1,6 +1,5 @@
 using System.Drawing;
 
-using Framework.Xml;
 using Framework.UI;
 
 namespace Framework.FormEditor

@@ -213,9 +213,9 @@ namespace Framework.FormEditor
         [Test]
         public void test9()
         {
-            // The rectangle starting at 2,2 touches the diagonal, yet it is expected not to
-            // intersect.
-            Assert.IsFalse(l.IntersectsWith(new RectangleF(2,2,4,4)));
+            // The rectangle starting at 2,2 holds the part of the diagonal from 2,2 to 4,4, so
+            // they intersect.
+            Assert.IsTrue(l.IntersectsWith(new RectangleF(2,2,4,4)));
         }
         [Test]
         public void test10()
@@ -284,7 +284,7 @@ namespace Framework.FormEditor
         [Test]
         public void test9()
         {
-            Assert.IsFalse(l.IntersectsWith(new RectangleF(2,2,4,4)));
+            Assert.IsTrue(l.IntersectsWith(new RectangleF(2,2,4,4)));
         }
         [Test]
         public void test10()

@@ -1,5 +1,35 @@
 namespace Framework.FormEditor
 {
+	#region ResizeCommand Interface
+	public interface ResizeCommand
+	{
+		float xDelta { get; set; }
+		float yDelta { get; set; }
+		float wDelta { get; set; }
+		float hDelta { get; set; }
+	}
+
+	/// <summary>
+	/// Takes the move and resize a handle or a drag asks for.
+	/// </summary>
+	public interface ResizePointParent
+	{
+		void SimulateMoveAndResize(float xDelta, float yDelta, float wDelta, float hDelta);
+		void CommitSimulation();
+		void CancelSimulation();
+	}
+
+	/// <summary>
+	/// A handle painted on a side or corner of a marked element's rectangle.
+	/// </summary>
+	public interface ResizePoint
+	{
+		void Paint(DrawingBoard g, System.Drawing.RectangleF rect);
+		void MouseMoved(System.Drawing.PointF newPosition);
+		void SetParent(ResizePointParent parent);
+		bool DetermineUserListener(User user);
+	}
+
 	#region ResizeCommand Class
 	/// <summary>
 	/// Holds the position and size changes of a move or resize as four plain settable deltas.
@@ -71,9 +101,32 @@ namespace Framework.FormEditor
 
 		#endregion
 	}
+	#endregion ResizeCommand Class
 	#endregion ResizeCommand Interface
 
 	#region DrawableElement Mark interfaces
+	public interface MarkState
+	{
+		void Paint(DrawingBoard g);
+		bool DetermineUserListener(User user);
+	}
+
+	public interface MarkedElement
+	{
+		void Mark(MarkedParent markedParent, User user);
+		void UnMark();
+		System.Drawing.PointF Location { get; }
+		bool Contains(System.Drawing.PointF p);
+	}
+
+	/// <summary>
+	/// Applies a move or resize to every marked element.
+	/// </summary>
+	public interface MarkedParent : ResizePointParent
+	{
+		void UnMark(MarkedElement e);
+	}
+
 	#region MarkState Classes
 	#region UnMare State
 	/// <summary>

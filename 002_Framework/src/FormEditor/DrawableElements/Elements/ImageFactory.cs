@@ -1,7 +1,6 @@
 using System;
 using Framework;
 using System.Drawing ;
-using Framework.Persistence ;
 using System.Windows.Forms ;
 
 namespace Framework.FormEditor.DrawableElements.Elements
@@ -12,7 +11,7 @@ namespace Framework.FormEditor.DrawableElements.Elements
 		{
 			// A null result means the dialog was cancelled. Load errors are shown to the user and
 			// also return null, so callers must handle null.
-			string filename = Framework.UI.WindowsForms.Forms.OpenFileDialog("Please select an image file","Jpg,Bmp,Lpeg","Images");
+			string filename = Framework.UI.WindowsForms.Forms.OpenFileDialog("Please select an image file","Jpg,Bmp,Jpeg","Images");
 			if (filename == null) return null;
 			System.Drawing.Image i ;
 			try{ 
