@@ -22,6 +22,7 @@ namespace Framework.FormEditor
 		private CanvasPropertiesProvider _propertyProvider;
 		private SizeCalculatorProvider _sizeCalculatorProvider;
 		private ArrayList _changeListener = new ArrayList();
+		private SerializationInfo _info;
 
 		public CanvasClass()
 		{					
@@ -34,6 +35,7 @@ namespace Framework.FormEditor
 		/// </summary>
 		public void OnDeserialization(Object sender)
 		{
+			_elements.DeSerialize(_info,"ELEMENTS");
 			foreach(DrawableElement e in _elements)
 				e.AddChangeListener(new drawableElementChangeListener(this,e));
 		}
@@ -52,12 +54,13 @@ namespace Framework.FormEditor
 
 		/// <summary>
 		/// Deserialization constructor calls init first so the size and element variables exist
-		/// before their values are read from the "ELEMENTS" and "size" keys.
+		/// before their values are read from the "ELEMENTS" and "size" keys. The elements are read
+		/// in OnDeserialization, as the formatter may fill in their list only after this.
 		/// </summary>
 		public CanvasClass(SerializationInfo info, StreamingContext context) 
 		{
 			init();
-			_elements.DeSerialize(info,"ELEMENTS");
+			_info = info;
 			_size.DeSerialize(info,"size");
 		}
 

@@ -4,8 +4,8 @@ using System.Drawing.Drawing2D;
 namespace Framework.FormEditor
 {
 	/// <summary>
-	/// Draws the canvas on a Graphics. Canvas units are millimetres, so the Graphics is set to
-	/// millimetres too.
+	/// Draws the canvas on a Graphics. Canvas units are millimetres: the Graphics is scaled to
+	/// them, and fonts are given in millimetres so that the scale does not enlarge them.
 	/// </summary>
 	public class GraphicsBridgeToDrawingBoard : DrawingBoard, SizeCalcualtorHelper
 	{
@@ -17,9 +17,14 @@ namespace Framework.FormEditor
 		public GraphicsBridgeToDrawingBoard(Graphics g, int pageNumber, bool rightToLeft)
 		{
 			_g = g;
-			_g.PageUnit = GraphicsUnit.Millimeter;
+			_g.ScaleTransform(_g.DpiX / 25.4f, _g.DpiY / 25.4f);
 			_pageNumber = pageNumber;
 			_rightToLeft = rightToLeft;
+		}
+
+		private Font InCanvasUnits(Font f)
+		{
+			return new Font(f.FontFamily, f.SizeInPoints * 25.4f / 72, f.Style, GraphicsUnit.World);
 		}
 
 		private Pen Pen(Color c, float width, DashStyle style)
@@ -82,7 +87,8 @@ namespace Framework.FormEditor
 			if (_rightToLeft)
 				format.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
 			using (Brush b = new SolidBrush(color))
-				_g.DrawString(s, font, b, layoutRectangle, format);
+			using (Font f = InCanvasUnits(font))
+				_g.DrawString(s, f, b, layoutRectangle, format);
 		}
 
 		public void DrawPageInfo(string pageNumFormat, Font font, Color color, RectangleF layoutRectangle, StringFormat format)
@@ -125,7 +131,8 @@ namespace Framework.FormEditor
 
 		public SizeF MeasureString(string text, Font font)
 		{
-			return _g.MeasureString(text, font);
+			using (Font f = InCanvasUnits(font))
+				return _g.MeasureString(text, f);
 		}
 		#endregion
 	}
