@@ -55,10 +55,46 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
     public interface IComboFormPresentableObject
     {
         string stringToShow{ get;}
+        string resultString{ get;}
     }
 	public interface ComboFormListener
 	{
 		void ComboOpened();
 		void ComboClosed();
+	}
+}
+
+namespace Framework.OldFramework.Windows.Forms.ComboForm
+{
+	/// <summary>
+	/// The text of the editing control. SetText(text, false) writes without telling the listeners.
+	/// </summary>
+	public interface ITextChangedNotifier
+	{
+		string Text{get;}
+		int SelectionStart{get;}
+		int SelectionLength{get;}
+		void SetText(string text, bool notifyListeners);
+		void SetText(string text, int selectionStart, int selectionLength);
+		void RegisterListenerForTextChanges(ITextChangedListener listener);
+	}
+
+	public interface ITextChangedListener
+	{
+		void TextChanged();
+	}
+
+	/// <summary>
+	/// Gives the screen rectangle under which the drop-down opens.
+	/// </summary>
+	public interface IComboHelperUser
+	{
+		Rectangle GetComboRectangleAcordingToScreen();
+	}
+
+	public interface IFilterTool
+	{
+		bool IsValid(object o, string acordingToThisString);
+		void CheckAndAdd(object o, string acordingToThisString, IList toThisList);
 	}
 }

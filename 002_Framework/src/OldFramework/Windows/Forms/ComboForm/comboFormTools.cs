@@ -56,7 +56,7 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 
 		public static IcomboFormContainer CreateIntelisenceComboForm(RichTextBox RichTextBox, ITextChangedNotifier TextChangedManager, IEnumerable list,IFilterTool filterTool)
 		{
-			return new Adapters.RichTextIntelisense(RichTextBox,TextChangedManager, new FilterComboFormToIEnumerable(list,filterTool));
+			return new Adapters.InTextLookUp(RichTextBox,TextChangedManager, new FilterComboFormToIEnumerable(list,filterTool));
 		}
 		
 		public static IcomboFormContainer CreateFileSystemComboForm(TextBoxBase textBox)

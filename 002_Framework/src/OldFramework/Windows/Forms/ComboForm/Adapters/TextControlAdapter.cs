@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 
-using Framework.Location;
-using Framework.FormEditor;
-using Framework.Text;
 namespace Framework.OldFramework.Windows.Forms.ComboForm.Adapters
 {
 	/// <summary>
