@@ -62,7 +62,7 @@ namespace Framework.FrameWorkTypes
 				newString = newString.Remove(i, replaceThisUpper.Length);
 				newString = newString.Insert(i, newStrong);
 				SourceUpper = newString.ToUpper();
-				i += (newStrong.Length + 1); //So there is no endless loop
+				i += newStrong.Length + (oldString.Length == 0 ? 1 : 0); // an empty oldString matches at i forever
 			}
 			return newString;
 		}

@@ -174,6 +174,11 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 
 		public string resultString {get{return _r;}}
 
+		public override string ToString()
+		{
+			return _r;
+		}
+
 		public override bool Equals(object obj)
 		{
 			return ((ComboFormPresentableObject)obj)._s == _s;

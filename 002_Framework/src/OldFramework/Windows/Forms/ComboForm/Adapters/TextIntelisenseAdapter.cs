@@ -99,8 +99,6 @@ public class TextIntelisenseAdapter : IcomboFormContainer ,IComboHelperUser{
 		{
 			if (helper.visible ){
 				_comboForm.filterList (GetFilterString(),true);
-				// After refiltering, the first entry is marked again.
-				_comboForm.ChangeSelection(1);
 			}
 		}
 		private bool _ignoreSpace;
