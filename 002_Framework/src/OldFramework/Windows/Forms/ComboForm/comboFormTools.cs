@@ -56,7 +56,7 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 
 		public static IcomboFormContainer CreateIntelisenceComboForm(RichTextBox RichTextBox, ITextChangedNotifier TextChangedManager, IEnumerable list,IFilterTool filterTool)
 		{
-			return new Adapters.RichTextIntelisense(RichTextBox,TextChangedManager, new FilterComboFormToIEnumerable(list,filterTool));
+			return new Adapters.InTextLookUp(RichTextBox,TextChangedManager, new FilterComboFormToIEnumerable(list,filterTool));
 		}
 		
 		public static IcomboFormContainer CreateFileSystemComboForm(TextBoxBase textBox)
@@ -173,6 +173,11 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 		public string stringToShow {get{return _s;}}
 
 		public string resultString {get{return _r;}}
+
+		public override string ToString()
+		{
+			return _r;
+		}
 
 		public override bool Equals(object obj)
 		{
