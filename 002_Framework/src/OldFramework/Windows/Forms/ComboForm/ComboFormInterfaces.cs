@@ -62,10 +62,7 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 		void ComboOpened();
 		void ComboClosed();
 	}
-}
 
-namespace Framework.OldFramework.Windows.Forms.ComboForm
-{
 	/// <summary>
 	/// The text of the editing control. SetText(text, false) writes without telling the listeners.
 	/// </summary>
