@@ -48,22 +48,24 @@ namespace Framework.Parse
 		#endregion
 
 		/// <summary>
-		/// A binary child is wrapped in parentheses only when parse.WhatToDoWhenTokensMeet returns
-		/// 0 for the child and parent tokens. This keeps precedence intact, so "2 * (1 + 2)"
-		/// round-trips.
+		/// A binary child is wrapped in parentheses unless the table makes it bind first: a left
+		/// child must be reduced when the parent comes in (not S, 0), a right child must be shifted
+		/// over the parent (S). So "2 * (1 + 2)" and "1 - (2 - 3)" round-trip.
 		/// </summary>
-		internal string GetExpressionForABinaryParent(tokEnum parentTok){
+		internal string GetExpressionForABinaryParent(tokEnum parentTok, bool onTheRight){
 			_params.Reset();
 			if (!_binaryInput) return GetExpression ();
-			int tokMeet = (int)parse.WhatToDoWhenTokensMeet(_operator.tokType,parentTok);
-			if (tokMeet != 0) return GetExpression().Trim();
-			return "("+GetBinaryExpression().Trim()+") ";
+			int tokMeet = onTheRight
+				? (int)parse.WhatToDoWhenTokensMeet(parentTok,_operator.tokType)
+				: (int)parse.WhatToDoWhenTokensMeet(_operator.tokType,parentTok);
+			if ((tokMeet != 0) != onTheRight) return GetExpression().Trim();
+			return "("+GetBinaryExpression().Trim()+")";
 		}
 		private string GetBinaryExpression(){
 			// The first value popped is written on the left of the operator name. Any values
 			// beyond two are listed after the second one in parentheses.
-			var currentRight = GetExpressionForBinartValue(_params.PopValueObject());
-			var currentLeft = GetExpressionForBinartValue(_params.PopValueObject());
+			var currentRight = GetExpressionForBinartValue(_params.PopValueObject(), false);
+			var currentLeft = GetExpressionForBinartValue(_params.PopValueObject(), true);
 			string s = currentRight+" "+_operator.Name+" ";
 			if (_params.Count == 0) return s+currentLeft +" ";
 			s =s+"("+currentLeft ;
@@ -72,10 +74,10 @@ namespace Framework.Parse
 			}
 			return s+") ";
 		}
-		private string GetExpressionForBinartValue(Value val){
+		private string GetExpressionForBinartValue(Value val, bool onTheRight){
 			var operatorValue = val as OperatorValueClass;
 			if (operatorValue == null) return val.GetExpression();
-			return operatorValue.GetExpressionForABinaryParent(_operator.tokType);
+			return operatorValue.GetExpressionForABinaryParent(_operator.tokType, onTheRight);
 		}
 		private string GetNormalExpression(){
 			string ret = _operator.Name +" ";

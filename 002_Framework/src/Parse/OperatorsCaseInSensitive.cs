@@ -1,6 +1,5 @@
 using System.Collections;
 using Framework;
-using Framework.Special;
 
 namespace Framework.Parse
 { 

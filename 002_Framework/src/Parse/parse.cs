@@ -695,17 +695,18 @@ namespace Framework.Parse
 			var E2=actEnum.E2;
 			var E3=actEnum.E3;
 			// Rows are the stack top and columns the incoming token, both in tokEnum order; "_" is
-			// the default action, used for shift.
+			// the default action, used for shift. From loose to tight: or, and, comparisons,
+			// + and -, * / and %, ^ (which groups from the right), then unary minus and functions.
 			actEnum[,] parseTbl = new actEnum[,]
 			{
-            { R,  _,  R,  _,  _,  _,  _,  R,  R,  _,  R,  R },
+            { R,  _,  R,  R,  _,  _,  _,  R,  R,  _,  R,  R },
             { R,  R,  R,  R,  _,  _,  _,  R,  R,  _,  R,  R },
-            { R,  _,  R,  _,  _,  _,  _,  _,  R,  _,  R,  R },
-            { R,  R,  R,  R,  _,  _,  _,  _,  R,  _,  R,  R },
-            { R,  R,  R,  R,  _,  _,  _,  _,  R,  _,  R,  R },
+            { _,  _,  R,  _,  _,  _,  _,  _,  R,  _,  R,  R },
+            { _,  _,  R,  R,  _,  _,  _,  _,  R,  _,  R,  R },
+            { R,  R,  R,  R,  _,  _,  _,  R,  R,  _,  R,  R },
             { R,  R,  R,  R,  R,  _,  _,  _,  R,  _,  R,  R },
             { R,  R,  R,  R,  R,  _,  R,  R,  R,  _,  R,  R },
-            { _,  _,  R,  R,  R,  _,  _,  _,  R,  _,  R,  R },
+            { _,  _,  R,  R,  _,  _,  _,  _,  R,  _,  R,  R },
             { _,  _,  _,  _,  _,  _,  _,  _,  _,  _,  R,  R },
             { _,  _,  _,  _,  _,  _,  _,  _,  _,  _,  _,  E1 },
             { R,  R,  R,  R,  R,  R,  R,  R,  R,  E2, R,  R },

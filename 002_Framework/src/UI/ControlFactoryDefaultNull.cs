@@ -10,5 +10,6 @@ namespace Framework.UI
 		public virtual void AddDateControl(DateControlListener listener) {}
 		public virtual void AddBoolControl(BoolControlListener listener) {}
 		public virtual void AddActionControl(ActionControlListener listener) {}
+		public virtual void AddExpressionControl(ExpressionControlListener listener) {}
 	}
 }

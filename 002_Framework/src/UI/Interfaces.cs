@@ -83,6 +83,26 @@ namespace Framework.UI
 		void AddControl(BoolControl c);
 	}
 
+	/// <summary>
+	/// Shows a parsed expression as text, and parses what the user writes with the calculator
+	/// it was given.
+	/// </summary>
+	public interface ExpressionControl : Control
+	{
+		void SetValue(Framework.Parse.Value val);
+		void SetExpressionCalculator(Framework.Parse.parse calculator);
+	}
+
+	public interface ExpressionControlListener
+	{
+		void ValueChanged(Framework.Parse.Value newValue);
+		/// <summary>
+		/// The current result as text, to show the user what the expression gives.
+		/// </summary>
+		string TestExpression();
+		void AddControl(ExpressionControl c);
+	}
+
 	public interface ControlFactory
 	{
 		void AddStringControl(StringControlListener listener);
@@ -90,6 +110,7 @@ namespace Framework.UI
 		void AddDateControl(DateControlListener listener);
 		void AddBoolControl(BoolControlListener listener);
 		void AddActionControl(ActionControlListener listener);
+		void AddExpressionControl(ExpressionControlListener listener);
 	}
 
 	public interface ListItemObserver

@@ -10,11 +10,8 @@ namespace Framework.Parse.BaseOperators
 		public object Calc(OperatorParams val) {
 			decimal a2=(decimal)(val.Pop());
 			decimal a1=(decimal)(val.Pop());
-			// Whole values take the Int64 path. For example, 7 and 3 are passed as longs.
-			if (a2.Equals(Math.Round(a2)) && a1.Equals(Math.Round(a1))) {
-				return Number.Mod(Convert.ToInt64(a2),Convert.ToInt64(a1));
-			}
-			return Number.Mod(a2,a1);
+			// a2 is the left operand, and the remainder has its sign: 7.5 % 2 is 1.5.
+			return a2 % a1;
 		}
 		#endregion
 	}
@@ -26,7 +23,10 @@ namespace Framework.Parse.BaseOperators
 		#region iParseOperator Members
 
 		public string Operator {get {return "^";}}
-		public object Calc(OperatorParams val) {return 5203029;}
+		public object Calc(OperatorParams val) {
+			double a = Convert.ToDouble(val.Pop());
+			return (decimal)System.Math.Pow(a, Convert.ToDouble(val.Pop()));
+		}
 
 		#endregion
 	}

@@ -49,6 +49,14 @@ namespace Framework.UI.WindowsForms
 			_parent.AddControl(tb);
 		}
 
+		public void AddExpressionControl(ExpressionControlListener listener)
+		{
+			TextBox tb = new TextBox();
+			tb.Width = 200;
+			new TextBoxBridgeToExpressionControl(tb, listener, _parent.AddLabel());
+			_parent.AddControl(tb);
+		}
+
 		public void AddDateControl(DateControlListener listener)
 		{
 			new WFDateControl(_parent, listener);

@@ -1,11 +1,10 @@
 using System;
-using System.Web;
 using Framework.FrameWorkTypes;
 
 namespace Framework.Parse.Functions.Date
 {
 	[Serializable]
-	public class AddMinutes : DecimalOperatorBase,iParseOperator
+	public class AddMinutes : dateOperatorBase,iParseOperator
 	{		
 		public AddMinutes(){}
 

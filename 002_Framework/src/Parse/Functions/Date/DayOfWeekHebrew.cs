@@ -1,5 +1,4 @@
 using System;
-using System.Web;
 using Framework;
 using Framework.FrameWorkTypes;
 
@@ -24,7 +23,7 @@ namespace Framework.Parse.Functions.Date
 		public object Calc(OperatorParams val)
 		{
 			
-			DayOfWeek d;
+			System.DayOfWeek d;
 			int count = val.Count;
             if (count == 0) { d = System.DateTime.Now.DayOfWeek; }
 			else
@@ -44,7 +43,7 @@ namespace Framework.Parse.Functions.Date
 
 				case "WEDNESDAY": return "רביעי";
 
-				case "THURSDAY": return "חמשישי";
+				case "THURSDAY": return "חמישי";
 
 				case "FRIDAY": return "שישי";
 

@@ -1,5 +1,4 @@
 using System;
-using System.Web;
 using Framework;
 using Framework.FrameWorkTypes;
 

@@ -25,9 +25,9 @@ namespace Framework.Parse.Functions.Date
 		/// With no argument, returns the second of the current time.
 		/// </summary>
 		public object Calc(OperatorParams val){
-			if (val.Count == 0) return DateTime.Now.Second ;
+			if (val.Count == 0) return (decimal)DateTime.Now.Second ;
 			DateTime d = Convert.ToDateTime (val.Pop());
-			return d.Second;
+			return (decimal)d.Second;
 		}
 		#endregion
 	}

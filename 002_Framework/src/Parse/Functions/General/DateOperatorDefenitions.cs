@@ -41,7 +41,7 @@ namespace Framework.Parse.Functions.Date
             // next one popped, and negative when that date is earlier.
             DateTime from=Convert.ToDateTime(val.Pop());
             DateTime to=Convert.ToDateTime(val.Pop());
-            return (to-from).Days;
+            return (decimal)(to-from).Days;
         }
 
         #endregion

@@ -1,0 +1,23 @@
+using System;
+
+namespace Framework.Parse.Functions.String
+{
+	/// <summary>
+	/// Contains (text,part), also written 'text' Contains 'part': whether the part occurs in the
+	/// text, case-sensitive.
+	/// </summary>
+	[Serializable]
+	public class Contains : boolOperatorBase, iParseOperator
+	{
+		public string Operator
+		{
+			get { return "Contains"; }
+		}
+
+		public object Calc(OperatorParams val)
+		{
+			string s = val.Pop().ToString();
+			return s.IndexOf(val.Pop().ToString(), StringComparison.Ordinal) >= 0;
+		}
+	}
+}
