@@ -16,3 +16,19 @@ namespace Framework
 		}
 	}
 }
+
+namespace Framework.FrameWorkTypes
+{
+	public class Exception : Framework.Exception
+	{
+		public Exception(string format, params object[] formatParams)
+			: base(format, formatParams)
+		{
+		}
+
+		public Exception(string format, System.Exception inner, params object[] formatParams)
+			: base(format, inner, formatParams)
+		{
+		}
+	}
+}
