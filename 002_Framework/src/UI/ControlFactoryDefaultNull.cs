@@ -10,5 +10,8 @@ namespace Framework.UI
 		public virtual void AddDateControl(DateControlListener listener) {}
 		public virtual void AddBoolControl(BoolControlListener listener) {}
 		public virtual void AddActionControl(ActionControlListener listener) {}
+		public virtual void AddDecimalControl(DecimalControlListener listener) {}
+		public virtual void AddColorControl(Gui.ColorControlListener listener) {}
+		public virtual void AddSelectFromListControl(SelectFromListControlListener listener) {}
 	}
 }

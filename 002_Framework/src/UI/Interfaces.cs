@@ -90,6 +90,41 @@ namespace Framework.UI
 		void AddDateControl(DateControlListener listener);
 		void AddBoolControl(BoolControlListener listener);
 		void AddActionControl(ActionControlListener listener);
+		void AddDecimalControl(DecimalControlListener listener);
+		void AddColorControl(Gui.ColorControlListener listener);
+		void AddSelectFromListControl(SelectFromListControlListener listener);
+	}
+
+	public interface DecimalControl : Control
+	{
+		void SetValue(decimal val);
+	}
+
+	public interface DecimalControlListener
+	{
+		void ValueChanged(decimal newValue);
+		void AddControl(DecimalControl c);
+	}
+
+	public interface ControlWithOptions
+	{
+		void SetOptionList(Framework.Collections.ListChangePublisher options);
+	}
+
+	public interface SelectFromListControl : ControlWithOptions, Control
+	{
+		void SetValue(ItemInList val);
+	}
+
+	public interface SelectFromListControlListener
+	{
+		void ValueChanged(ItemInList newValue);
+		void AddControl(SelectFromListControl c);
+	}
+
+	public interface RefreshableList
+	{
+		void RefreshItem(object item);
 	}
 
 	public interface ListItemObserver

@@ -9,6 +9,11 @@ namespace Framework.Variables
 	/// </summary>
 	public class SizeFVar : VariableContainerBase
 	{
+		public enum Mode
+		{
+			AreaInUnitsT
+		}
+
 		private PointFVar _baseVar;
 		private FloatVar _height;
 
@@ -19,6 +24,12 @@ namespace Framework.Variables
 		public SizeFVar(string label, System.Drawing.SizeF val, int persision) : base (label)
 		{
 			init(label, val, persision);
+		}
+		/// <summary>
+		/// Nothing reads the mode yet.
+		/// </summary>
+		public SizeFVar(string label, System.Drawing.SizeF val, Mode mode) : this (label, val)
+		{
 		}
 		public SizeFVar(string label, int persision) : base (label)
 		{
@@ -37,7 +48,7 @@ namespace Framework.Variables
 			AddNonSerializableContainedVariable(_height);
 
 			// Keeps the point's Y and the height var in step in both directions.
-			Bind2Variables(_baseVar, _height, new heightBinding(this));
+			VariableBase.Bind2Variables(_baseVar, _height, new heightBinding(this));
 
 		}
 

@@ -32,4 +32,14 @@ namespace Framework.Variables
 	{
 		string Val { get; set; }
 	}
+
+	public interface VarWithOptions : System.Collections.IEnumerable
+	{
+		void SetOptions(System.Collections.IEnumerable options);
+	}
+
+	public enum VariableCapabilities
+	{
+		NotSearchable
+	}
 }

@@ -64,6 +64,21 @@ namespace Framework.UI.WindowsForms
 			new ButtonBridgeToActionControl(_parent, listener);
 		}
 
+		public void AddDecimalControl(DecimalControlListener listener)
+		{
+			new TextBoxBridgeToDecimalControl(_parent, listener);
+		}
+
+		public void AddColorControl(Gui.ColorControlListener listener)
+		{
+			new WFColorControl(_parent, listener);
+		}
+
+		public void AddSelectFromListControl(SelectFromListControlListener listener)
+		{
+			new ComboBoxBridgeToListControl(_parent, listener);
+		}
+
 		/// <summary>
 		/// A check box that carries the variable's label as its own text.
 		/// </summary>
@@ -157,6 +172,65 @@ namespace Framework.UI.WindowsForms
 
 			public void SetReadOnly(bool v)
 			{
+			}
+		}
+
+		/// <summary>
+		/// A number field. Text that is not a number is put back to the value; after a change the
+		/// field shows the value the listener kept (rounded, for example).
+		/// </summary>
+		private class TextBoxBridgeToDecimalControl : DecimalControl, StringControlListener
+		{
+			private TextBoxBridgeToStringControl _control;
+			private DecimalControlListener _listener;
+			private decimal _val;
+
+			public TextBoxBridgeToDecimalControl(WFControlFactoryParent parent, DecimalControlListener listener)
+			{
+				_listener = listener;
+				TextBox tb = new TextBox();
+				tb.Width = 100;
+				_control = new TextBoxBridgeToStringControl(tb, this, parent.AddLabel());
+				parent.AddControl(tb);
+				listener.AddControl(this);
+			}
+
+			public void ValueChanged(string newValue)
+			{
+				decimal d;
+				if (decimal.TryParse(newValue, out d) && d != _val)
+					_listener.ValueChanged(d);
+				SetValue(_val);
+			}
+
+			public void AddControl(StringControl c)
+			{
+			}
+
+			public void SetValue(decimal val)
+			{
+				_val = val;
+				_control.SetValue(val.ToString());
+			}
+
+			public void SetLabel(string label)
+			{
+				_control.SetLabel(label);
+			}
+
+			public void SetEnabled(bool v)
+			{
+				_control.SetEnabled(v);
+			}
+
+			public void SetVisible(bool v)
+			{
+				_control.SetVisible(v);
+			}
+
+			public void SetReadOnly(bool v)
+			{
+				_control.SetReadOnly(v);
 			}
 		}
 	}
