@@ -9,6 +9,7 @@ namespace Framework.Variables
 			// The point is stored as floats with 0 as the last argument; the getter truncates each
 			// coordinate back to int, so 2.7 is read as 2.
 			_baseVar = new PointFVar (label, new System.Drawing.PointF(val.X, val.Y), 0);
+			AddContainedVariable(_baseVar);
 		}
 
 		public System.Drawing.Point Val
