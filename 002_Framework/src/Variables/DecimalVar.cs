@@ -36,12 +36,12 @@ namespace Framework.Variables
 			}
 			set
 			{
-				// The rounded value only decides whether anything changed; the command is given
-				// the unrounded value, so 1.004 with two places counts as 1.00.
+				// The value is kept rounded: with two places 1.016 is stored as 1.02, and 1.004 counts
+				// as 1.00.
 				decimal newVal = Math.Round(value, _persision);
 				// Setting the same value again records no undo step.
 				if(_val != newVal)
-					RegisterValueUpdate(new myUndoCommand(this, value, Val));
+					RegisterValueUpdate(new myUndoCommand(this, newVal, Val));
 			}
 		}
 		private void SetVal(decimal newValue)
