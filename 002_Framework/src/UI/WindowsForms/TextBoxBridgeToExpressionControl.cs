@@ -9,26 +9,23 @@ namespace Framework.UI.WindowsForms
 	/// text, the text is parsed with the calculator and the listener gets the parsed value; a text
 	/// that does not parse is reported, the value stays as it was and the box shows it again.
 	/// </summary>
-	internal class TextBoxBridgeToExpressionControl : ExpressionControl
+	internal class TextBoxBridgeToExpressionControl : ExpressionControl, StringControlListener
 	{
-		private TextBox _control;
+		private TextBoxBridgeToStringControl _control;
 		private ExpressionControlListener _listener;
-		private Framework.UI.Label _label;
 		private parse _calculator;
 		private string _text = string.Empty;
 
 		public TextBoxBridgeToExpressionControl(TextBox control, ExpressionControlListener listener, Framework.UI.Label label)
 		{
-			_control = control;
 			_listener = listener;
-			_label = label;
-			_control.Leave += new EventHandler(_control_Leave);
+			_control = new TextBoxBridgeToStringControl(control, this, label);
 			_listener.AddControl(this);
 		}
 
-		private void _control_Leave(object sender, EventArgs e)
+		public void ValueChanged(string newValue)
 		{
-			string text = _control.Text.Trim();
+			string text = newValue.Trim();
 			if (text == _text)
 				return;
 			Value v = null;
@@ -42,7 +39,7 @@ namespace Framework.UI.WindowsForms
 				}
 				catch (System.Exception ex)
 				{
-					_control.Text = _text;
+					_control.SetValue(_text);
 					Msg.ShowError(ex);
 					return;
 				}
@@ -51,10 +48,14 @@ namespace Framework.UI.WindowsForms
 			_listener.ValueChanged(v);
 		}
 
+		public void AddControl(StringControl c)
+		{
+		}
+
 		public void SetValue(Value val)
 		{
 			_text = val == null ? string.Empty : val.GetExpression();
-			_control.Text = _text;
+			_control.SetValue(_text);
 		}
 
 		public void SetExpressionCalculator(parse calculator)
@@ -64,24 +65,22 @@ namespace Framework.UI.WindowsForms
 
 		public void SetLabel(string label)
 		{
-			_label.SetLabel(label);
+			_control.SetLabel(label);
 		}
 
 		public void SetEnabled(bool v)
 		{
-			_control.Enabled = v;
-			_label.SetEnabled(v);
+			_control.SetEnabled(v);
 		}
 
 		public void SetVisible(bool v)
 		{
-			_control.Visible = v;
-			_label.SetVisible(v);
+			_control.SetVisible(v);
 		}
 
 		public void SetReadOnly(bool v)
 		{
-			_control.ReadOnly = v;
+			_control.SetReadOnly(v);
 		}
 	}
 }
