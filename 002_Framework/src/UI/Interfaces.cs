@@ -83,6 +83,26 @@ namespace Framework.UI
 		void AddControl(BoolControl c);
 	}
 
+	/// <summary>
+	/// Shows a parsed expression as text, and parses what the user writes with the calculator
+	/// it was given.
+	/// </summary>
+	public interface ExpressionControl : Control
+	{
+		void SetValue(Framework.Parse.Value val);
+		void SetExpressionCalculator(Framework.Parse.parse calculator);
+	}
+
+	public interface ExpressionControlListener
+	{
+		void ValueChanged(Framework.Parse.Value newValue);
+		/// <summary>
+		/// The current result as text, to show the user what the expression gives.
+		/// </summary>
+		string TestExpression();
+		void AddControl(ExpressionControl c);
+	}
+
 	public interface ControlFactory
 	{
 		void AddStringControl(StringControlListener listener);
@@ -90,6 +110,42 @@ namespace Framework.UI
 		void AddDateControl(DateControlListener listener);
 		void AddBoolControl(BoolControlListener listener);
 		void AddActionControl(ActionControlListener listener);
+		void AddExpressionControl(ExpressionControlListener listener);
+		void AddDecimalControl(DecimalControlListener listener);
+		void AddColorControl(Gui.ColorControlListener listener);
+		void AddSelectFromListControl(SelectFromListControlListener listener);
+	}
+
+	public interface DecimalControl : Control
+	{
+		void SetValue(decimal val);
+	}
+
+	public interface DecimalControlListener
+	{
+		void ValueChanged(decimal newValue);
+		void AddControl(DecimalControl c);
+	}
+
+	public interface ControlWithOptions
+	{
+		void SetOptionList(Framework.Collections.ListChangePublisher options);
+	}
+
+	public interface SelectFromListControl : ControlWithOptions, Control
+	{
+		void SetValue(ItemInList val);
+	}
+
+	public interface SelectFromListControlListener
+	{
+		void ValueChanged(ItemInList newValue);
+		void AddControl(SelectFromListControl c);
+	}
+
+	public interface RefreshableList
+	{
+		void RefreshItem(object item);
 	}
 
 	public interface ListItemObserver
