@@ -56,6 +56,9 @@ namespace Framework.FormEditor
 			user.SetListener(new SelectBand(this, user.Position));
 		}
 
+		/// <summary>
+		/// The band started by the press takes the release.
+		/// </summary>
 		public void MouseUpInBlankArea(User user)
 		{
 		}
