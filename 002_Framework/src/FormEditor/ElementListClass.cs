@@ -2,6 +2,7 @@ using System.Drawing ;
 using System.Drawing.Drawing2D ;
 using System.Windows.Forms ;
 using Framework.OldFramework.Windows.Forms ;
+using Framework.FormEditor.Images ;
 using Framework.Collections ;
 
 namespace Framework.FormEditor
