@@ -19,8 +19,8 @@ namespace Framework.IO
                 ret = ret.Replace(c, '_');
             }
 
-            // Backslash is replaced separately because it is not in InvalidPathChars.
-            return ret.Replace('\\', '_');
+            // The separators are replaced separately because they are not in InvalidPathChars.
+            return ret.Replace('\\', '_').Replace('/', '_');
         }
     }
 }

@@ -93,23 +93,31 @@ namespace Framework.UI
 			}
 			if (step.Commands.Count == 0)
 				return;
-			if (_openSteps.Count > 0)
-			{
-				((Step)_openSteps.Peek()).Commands.Add(step);
-				return;
-			}
-			_undoSteps.Add(step);
-			_redoSteps.Clear();
+			UndoSteps.Add(step);
+			RedoSteps.Clear();
+		}
+
+		/// <summary>
+		/// The changes of the running step, or the history when none runs.
+		/// </summary>
+		private ArrayList UndoSteps
+		{
+			get { return _openSteps.Count > 0 ? ((Step)_openSteps.Peek()).Commands : _undoSteps; }
+		}
+
+		private ArrayList RedoSteps
+		{
+			get { return _openSteps.Count > 0 ? ((Step)_openSteps.Peek()).Undone : _redoSteps; }
 		}
 
 		public bool CanUndo
 		{
-			get { return (_openSteps.Count > 0 ? ((Step)_openSteps.Peek()).Commands : _undoSteps).Count > 0; }
+			get { return UndoSteps.Count > 0; }
 		}
 
 		public bool CanRedo
 		{
-			get { return _redoSteps.Count > 0; }
+			get { return RedoSteps.Count > 0; }
 		}
 
 		/// <summary>
@@ -117,24 +125,25 @@ namespace Framework.UI
 		/// </summary>
 		public void Undo()
 		{
-			ArrayList steps = _openSteps.Count > 0 ? ((Step)_openSteps.Peek()).Commands : _undoSteps;
-			if (steps.Count == 0)
-				return;
-			UndoableCommand c = (UndoableCommand)steps[steps.Count - 1];
-			steps.RemoveAt(steps.Count - 1);
-			Replay(c, true);
-			if (_openSteps.Count == 0)
-				_redoSteps.Add(c);
+			Move(UndoSteps, RedoSteps, true);
 		}
 
+		/// <summary>
+		/// Inside a running step, redoes what was undone in that step.
+		/// </summary>
 		public void Redo()
 		{
-			if (_openSteps.Count > 0 || _redoSteps.Count == 0)
+			Move(RedoSteps, UndoSteps, false);
+		}
+
+		private void Move(ArrayList from, ArrayList to, bool undo)
+		{
+			if (from.Count == 0)
 				return;
-			UndoableCommand c = (UndoableCommand)_redoSteps[_redoSteps.Count - 1];
-			_redoSteps.RemoveAt(_redoSteps.Count - 1);
-			Replay(c, false);
-			_undoSteps.Add(c);
+			UndoableCommand c = (UndoableCommand)from[from.Count - 1];
+			from.RemoveAt(from.Count - 1);
+			Replay(c, undo);
+			to.Add(c);
 		}
 
 		/// <summary>
@@ -166,6 +175,7 @@ namespace Framework.UI
 		private class Step : UndoableCommand
 		{
 			public ArrayList Commands = new ArrayList();
+			public ArrayList Undone = new ArrayList();
 
 			public void Run()
 			{

@@ -86,12 +86,16 @@ namespace Framework.Variables
  
 		public override void SaveTo(Saver saver, string name)
 		{
-			throw new System.Exception("The method or operation is not implemented.");
+			saver.AddString(name, _val.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
  
 		public override void LoadFrom(Loader loader, string name)
 		{
-			throw new System.Exception("The method or operation is not implemented.");
+			try
+			{
+				_val = decimal.Parse(loader.GetString(name), System.Globalization.CultureInfo.InvariantCulture);
+			}
+			catch {}
 		}
 
 		private class myUndoCommand : Framework.UI.UndoableCommand

@@ -269,12 +269,17 @@ namespace Framework.Variables
 
         public override void SaveTo(Saver saver, string name)
         {
-            throw new System.Exception("The method or operation is not implemented.");
+            saver.AddString(name, _val == null ? string.Empty : _val.GetExpression());
         }
 
         public override void LoadFrom(Loader loader, string name)
         {
-            throw new System.Exception("The method or operation is not implemented.");
+            try
+            {
+                string text = loader.GetString(name);
+                _val = text == string.Empty ? null : _expressionCaculator.Parce(text);
+            }
+            catch {}
         }
 
         #endregion

@@ -195,12 +195,26 @@ namespace Framework.Variables
 
 		public void SaveTo(Saver saver, string name)
 		{
-			throw new System.Exception("The method or operation is not implemented.");
+			_paperKind.SaveTo(saver, name + " pageSize");
+			_landscape.SaveTo(saver, name + " landscape");
+			_topMargin.SaveTo(saver, name + " topMargin");
+			_leftMargin.SaveTo(saver, name + " leftMargin");
+			_rightMargin.SaveTo(saver, name + " rightMargin");
+			_bottomMargin.SaveTo(saver, name + " bottomMargin");
 		}
 
+		/// <summary>
+		/// Each value that can't be read keeps its current one.
+		/// </summary>
 		public void LoadFrom(Loader loader, string name)
 		{
-			throw new System.Exception("The method or operation is not implemented.");
+			_paperKind.LoadFrom(loader, name + " pageSize");
+			_landscape.LoadFrom(loader, name + " landscape");
+			_topMargin.LoadFrom(loader, name + " topMargin");
+			_leftMargin.LoadFrom(loader, name + " leftMargin");
+			_rightMargin.LoadFrom(loader, name + " rightMargin");
+			_bottomMargin.LoadFrom(loader, name + " bottomMargin");
+			GetPageSettings();
 		}
 		
 		public void SetLabel(string label, params object[] formatParams)

@@ -7,7 +7,7 @@ namespace Framework.UI.WindowsForms
 	/// <summary>
 	/// Shows an expression in a text box by its text. When the user leaves the box with another
 	/// text, the text is parsed with the calculator and the listener gets the parsed value; a text
-	/// that does not parse is reported, the value stays as it was and the box shows it again.
+	/// that does not parse, or parses to a formula that can not be shown, is reported, the value stays as it was and the box shows it again.
 	/// </summary>
 	internal class TextBoxBridgeToExpressionControl : ExpressionControl, StringControlListener
 	{
@@ -36,6 +36,7 @@ namespace Framework.UI.WindowsForms
 					if (_calculator == null)
 						_calculator = parse.Standard();
 					v = _calculator.Parce(text);
+					text = v.GetExpression();
 				}
 				catch (System.Exception ex)
 				{

@@ -38,6 +38,7 @@ namespace Framework.UI.WindowsForms
 		{
 			TextBox tb = new TextBox();
 			tb.Multiline = true;
+			tb.AcceptsReturn = true;
 			tb.ScrollBars = ScrollBars.Vertical;
 			tb.Size = new System.Drawing.Size(200, 80);
 			AddTextBox(tb, listener);
@@ -164,7 +165,8 @@ namespace Framework.UI.WindowsForms
 			public void SetLabel(string label)
 			{
 				_control.Text = label;
-				_control.Size = ControlHelper.GetSizeAcordingToText(_control);
+				System.Drawing.Size size = ControlHelper.GetSizeAcordingToText(_control);
+				_control.Size = new System.Drawing.Size(System.Math.Max(size.Width, 75), System.Math.Max(size.Height, 23));
 				_parent.RefreshLayout();
 			}
 

@@ -17,7 +17,7 @@ namespace Framework.FormEditor.DrawableElements.Elements
 			try{ 
 				i = System.Drawing.Image.FromFile (filename);
 			}
-			catch (Exception e){
+			catch (System.Exception e){
 				Msg.ShowError ("Error while loading image: {0}",e);
 				return null;
 			}

@@ -294,11 +294,11 @@ namespace Framework.UI.WindowsForms.MenuAndToolbar
 
 		
 		/// <summary>
-		/// Every button on the toolbar is expected to be a bridge. A separator or a foreign button
-		/// makes this line throw a NullReferenceException.
+		/// A click on a bridge runs its action; a click on a separator does nothing.
 		/// </summary>
 		private void _tb_ButtonClick(object sender, ToolBarButtonClickEventArgs e) {
-			(e.Button as ToolBarItemBridgeToActionControl).Click();
+			if (e.Button is ToolBarItemBridgeToActionControl)
+				(e.Button as ToolBarItemBridgeToActionControl).Click();
 		}
 
 		public void AddToolBarSeperator() {

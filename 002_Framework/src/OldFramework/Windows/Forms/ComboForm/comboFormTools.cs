@@ -102,7 +102,7 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 
 			string BasePath, FilterString;
 
-			string[] s1 = acordingToString.Split('\\');
+			string[] s1 = acordingToString.Split(System.IO.Path.DirectorySeparatorChar);
 
 			FilterString = s1[s1.Length - 1];
 			BasePath = acordingToString.Remove(acordingToString.Length - FilterString.Length,FilterString.Length); 

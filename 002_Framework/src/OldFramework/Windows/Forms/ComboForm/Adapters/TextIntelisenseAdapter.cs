@@ -64,8 +64,9 @@ public class TextIntelisenseAdapter : IcomboFormContainer ,IComboHelperUser{
 		}
 		private void _control_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			// Swallows the space produced by Ctrl+Space, whose KeyDown already opened the list.
-			if (e.KeyChar == ' ' && _ignoreSpace ){
+			// Swallows the key press produced by Ctrl+Space (a space, or '\0' under Mono), whose
+			// KeyDown already opened the list.
+			if ((e.KeyChar == ' ' || e.KeyChar == '\0') && _ignoreSpace ){
 				e.Handled = true;
 				_ignoreSpace = false ;
 				return ;
