@@ -95,6 +95,29 @@ namespace Framework.Tests
 		static bool Dark(Color c) { return c.R < 100 && c.G < 100 && c.B < 100; }
 		static bool Red(Color c) { return c.R > 200 && c.G < 50 && c.B < 50; }
 
+		// Picks the file in the open dialog; a message box shown after it is closed and counted.
+		static SimpleDrawableElement OpenImage(SimpleDrawableElementFactory imageFactory, string file, ref int reported)
+		{
+			int shown = 0;
+			using (Dialogs.Act(f =>
+			{
+				if (!Dialogs.All(f).OfType<ComboBox>().Any())
+				{
+					shown++;
+					f.Close();
+					return true;
+				}
+				Dialogs.All(f).OfType<ComboBox>().First(c => c.Text != "Images").Text = file;
+				Dialogs.Click(f, "Open");
+				return true;
+			}))
+			{
+				SimpleDrawableElement element = imageFactory.CreateDrawableElement();
+				reported += shown;
+				return element;
+			}
+		}
+
 		static SimpleDrawableElement OpenImage(SimpleDrawableElementFactory imageFactory)
 		{
 			string file = Path.Combine(Path.GetTempPath(), "canvas-red.bmp");
@@ -104,13 +127,18 @@ namespace Framework.Tests
 					g.Clear(Color.Red);
 				red.Save(file);
 			}
-			using (Dialogs.Act(f =>
-			{
-				Dialogs.All(f).OfType<ComboBox>().First(c => c.Text != "Images").Text = file;
-				Dialogs.Click(f, "Open");
-				return true;
-			}))
-				return imageFactory.CreateDrawableElement();
+			int reported = 0;
+			return OpenImage(imageFactory, file, ref reported);
+		}
+
+		[Test]
+		public void AFileThatIsNoImageIsReportedAndGivesNoElement()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "x.bmp");
+			File.WriteAllText(file, "not an image");
+			int reported = 0;
+			Assert.IsNull(OpenImage((SimpleDrawableElementFactory)new ElementListClass().Items[1], file, ref reported));
+			Assert.AreEqual(1, reported);
 		}
 
 		[SetUp]

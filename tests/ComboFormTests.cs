@@ -107,9 +107,13 @@ namespace Framework.Tests
 			TextBox tb = Host(new TextBox());
 			comboFormWizard.CreateIntelisenceComboForm(tb, new TextChangeNotifier(tb), Words, filterTools.startsWith);
 			Type(tb, "x alph");
-			Press(tb, Keys.Control | Keys.Space, ' ');
+			// Mono sends Ctrl+Space's key press as '\0', Windows as ' '.
+			Press(tb, Keys.Control | Keys.Space, '\0');
 			Assert.AreEqual("x alpha", tb.Text);
 			Assert.IsFalse(ListOpen);
+			KeyPressEventArgs space = new KeyPressEventArgs(' ');
+			Raise(tb, "OnKeyPress", space);
+			Assert.IsFalse(space.Handled);
 			Type(tb, " al");
 			Press(tb, Keys.Control | Keys.Space, ' ');
 			Assert.IsTrue(ListOpen);
@@ -137,8 +141,7 @@ namespace Framework.Tests
 		[Test]
 		public void FileSystemListShowsEntriesStartingWithTypedName()
 		{
-			// The path is split at '\', which ends the folder's name on Linux and is its separator on Windows.
-			string dir = Path.Combine(Path.GetTempPath(), "combo" + Guid.NewGuid().ToString("N")) + "\\";
+			string dir = Path.Combine(Path.GetTempPath(), "combo" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(Path.Combine(dir, "apricot"));
 			File.WriteAllText(Path.Combine(dir, "Apple.txt"), "");
 			File.WriteAllText(Path.Combine(dir, "banana.txt"), "");

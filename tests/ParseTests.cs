@@ -123,11 +123,11 @@ namespace Framework.Tests
 		}
 
 		[Test]
-		public void ExpressionVarReportsATextThatDoesNotParseAndKeepsItsValue()
+		public void ExpressionVarReportsATextThatDoesNotParseOrCanNotBeShownAndKeepsItsValue()
 		{
 			ExpressionVar v = new ExpressionVar("Sum");
-			bool reported = false;
-			string shown = null;
+			int reported = 0;
+			List<string> shown = new List<string>();
 			// The error is shown in a message box: close it.
 			Timer closer = new Timer();
 			closer.Interval = 100;
@@ -136,7 +136,7 @@ namespace Framework.Tests
 				foreach (Form f in Application.OpenForms)
 					if (Find<TextBox>(f) == null)
 					{
-						reported = true;
+						reported++;
 						f.Close();
 						return;
 					}
@@ -145,15 +145,19 @@ namespace Framework.Tests
 			{
 				box.Text = "1 + 2";
 				((Button)f.AcceptButton).Focus();
-				box.Focus();
-				box.Text = "Left ('a'";
 				closer.Start();
+				foreach (string bad in new[] { "Left ('a'", "1 +" })
+				{
+					box.Focus();
+					box.Text = bad;
+					((Button)f.AcceptButton).Focus();
+					shown.Add(box.Text);
+				}
 				f.AcceptButton.PerformClick();
-				shown = box.Text;
 			}));
 			closer.Dispose();
-			Assert.IsTrue(reported);
-			Assert.AreEqual("1 + 2", shown);
+			Assert.AreEqual(2, reported);
+			Assert.AreEqual(new[] { "1 + 2", "1 + 2" }, shown);
 			Assert.AreEqual(3m, v.Val);
 		}
 

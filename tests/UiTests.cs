@@ -66,6 +66,29 @@ namespace Framework.Tests
 		}
 
 		[Test]
+		public void LargeTextTakesEnterAndActionButtonsShowTheirCaptionWhole()
+		{
+			StringVar notes = new StringVar("Notes", "a");
+			notes.DisplayAsLargeTest();
+			bool enterTaken = false;
+			Size ok = Size.Empty, help = Size.Empty;
+			using (Dialogs.Act(f =>
+			{
+				TextBox tb = Dialogs.Find<TextBox>(f);
+				ok = ((Button)f.AcceptButton).Size;
+				help = Dialogs.All(f).OfType<Button>().First(b => b.Text == "Help").Size;
+				tb.Focus();
+				Message enter = Message.Create(tb.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+				enterTaken = !tb.PreProcessMessage(ref enter);
+				f.Close();
+				return true;
+			}))
+				Assert.IsFalse(Forms.GetOkCancelForm("Notes", notes, Forms.GetHelpDisplayableVariable()).ShowDialog());
+			Assert.IsTrue(enterTaken);
+			Assert.AreEqual(ok, help);
+		}
+
+		[Test]
 		public void DialogKeysUndoAndRedo()
 		{
 			StringVar name = new StringVar("Name", "ann");
@@ -80,6 +103,8 @@ namespace Framework.Tests
 					return false;
 				}
 				Assert.AreEqual("ann", name.Val);
+				keyDown.Invoke(f, new object[] { new KeyEventArgs(Keys.Control | Keys.Y) });
+				Assert.AreEqual("bob", name.Val);
 				f.Close();
 				return true;
 			}))
@@ -90,7 +115,7 @@ namespace Framework.Tests
 		[Test]
 		public void WizardGoesNextBackAndFinishes()
 		{
-			Wizard wizard = WizardClass.WizardFactory.CreateWizard("Setup");
+			Wizard wizard = WizardClass.WizardFactory.CreateWizard("Import/Export");
 			wizard.AddStep("First");
 			wizard.AddStep("Second");
 			Queue<string> clicks = new Queue<string>(new string[] { "&Next >", "< &Back", "&Next >", "&Finish" });
@@ -115,13 +140,15 @@ namespace Framework.Tests
 			int runs = 0;
 			MenuAndToolbar menu = MenuAndToolbar.AttachMenuAndToolBarToForm(form);
 			menu.AddItem("File.Export", "Csv", CommandClass.BridgeForDelegate(delegate { runs++; }));
+			menu.AddToolBarSeperator();
 			MenuItem item = form.Menu.MenuItems[0].MenuItems[0].MenuItems[0];
 			Assert.AreEqual("File/Export/Csv", form.Menu.MenuItems[0].Text + "/" + form.Menu.MenuItems[0].MenuItems[0].Text + "/" + item.Text);
 			item.PerformClick();
 			ToolBar toolBar = Dialogs.Find<ToolBar>(form);
 			Assert.AreEqual("Csv", toolBar.Buttons[0].Text);
-			typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(toolBar.Buttons[0]) });
+			foreach (ToolBarButton button in toolBar.Buttons)
+				typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(toolBar, new object[] { new ToolBarButtonClickEventArgs(button) });
 			Assert.AreEqual(2, runs);
 		}
 

@@ -150,6 +150,31 @@ namespace Framework.Tests
 			Assert.Throws<Framework.FrameWorkTypes.Exception>(delegate { new VariableManager(d, "a", c); });
 		}
 
+		class Store : System.Collections.Generic.Dictionary<string, string>, Framework.Storage.Saver, Framework.Storage.Loader
+		{
+			public void AddString(string name, string val) { this[name] = val; }
+			public void AddDateTime(string name, DateTime val) { this[name] = val.ToString("o"); }
+			public string GetString(string name) { return this[name]; }
+			public DateTime GetDateTime(string name) { return DateTime.Parse(this[name]); }
+		}
+
+		[Test]
+		public void AManagerLoadsAndSavesDecimalExpressionAndPageSettingsUnderTheirNames()
+		{
+			Store stored = new Store { { "d", "1.25" }, { "e", "1 + 2" }, { "p pageSize", "Letter" }, { "p landscape", "True" },
+				{ "p topMargin", "30" }, { "p leftMargin", "10" }, { "p rightMargin", "19" } };
+			DecimalVar d = new DecimalVar("d", 0m, 2);
+			ExpressionVar e = new ExpressionVar("e");
+			PageSettingsVar p = new PageSettingsVar("p");
+			VariableManager manager = new VariableManager(d, "d", e, "e", p, "p");
+			manager.LoadFrom(stored);
+			Assert.AreEqual(new object[] { 1.25m, 3m, 118, true }, new object[] { d.Val, e.Val, PageOf(p).Margins.Top, PageOf(p).Landscape });
+			Store saved = new Store();
+			manager.SaveTo(saved);
+			stored.Add("p bottomMargin", "25");
+			CollectionAssert.AreEquivalent(stored, saved);
+		}
+
 		class Counter : VariableChangeListener
 		{
 			public int Count;
