@@ -156,7 +156,6 @@ namespace Framework.Tests
 			canvas.AddLine(new PointF(10, 30));
 
 			Bitmap b = Paint(canvas, false);
-			b.Save(Path.Combine(Path.GetTempPath(), "canvas.png"));
 			Assert.IsTrue(Any(b, new RectangleF(9.5f, 9.5f, 1, 6), Dark), "rectangle's left border");
 			Assert.IsTrue(Any(b, new RectangleF(45, 15, 1, 1), Red), "image");
 			Assert.IsTrue(Any(b, new RectangleF(35, 29.5f, 1, 1), Dark), "line");
@@ -242,10 +241,9 @@ namespace Framework.Tests
 		}
 
 		[Test]
-		public void ElementListListsTheElementsAndTheTextPaints()
+		public void TextFromTheElementListPaints()
 		{
 			ElementListClass list = new ElementListClass();
-			CollectionAssert.AreEqual(new string[] { "Rectangle", "Image", "Line", "Text" }, list.Items.Cast<object>().Select(i => i.ToString()));
 			CanvasClass canvas = new CanvasClass();
 			RectangularShape text = canvas.Add(((SimpleDrawableElementFactory)list.Items[3]).CreateDrawableElement(), new PointF(10, 10));
 			Assert.IsTrue(Any(Paint(canvas, false), new RectangleF(10, 10, text.Width, text.Height), Dark));

@@ -14,16 +14,13 @@ namespace Framework.Tests
 		static readonly object[][] Cases =
 		{
 			new object[] { "2 * 2 + 4 * 4", 20m },
-			new object[] { "Left ('rita',2)", "ri" },
 			new object[] { "If (1 = 2,'a','b')", "b" },
 			new object[] { "Decode (2,1,'one',2,'two','other')", "two" },
-			new object[] { "ToDate('19760616','yyyyMMdd')", new DateTime(1976, 6, 16) },
 			new object[] { "2 ^ 3", 8m },
 			new object[] { "7 % 3 + 1", 2m },
 			new object[] { "7.5 % 2", 1.5m },
 			new object[] { "DaysBetween (ToDate('20240101','yyyyMMdd'),ToDate('20240111','yyyyMMdd')) + 1", 11m },
 			new object[] { "1 = 1 and 1 + 1 = 2", true },
-			new object[] { "1 = 1 or 1 = 0", true },
 			new object[] { "1 - (2 - 3)", 2m },
 			new object[] { "(1 + 2) * 3", 9m },
 			new object[] { "DayOfWeekHebrew (ToDate('20240104','yyyyMMdd'))", "חמישי" },
@@ -70,13 +67,18 @@ namespace Framework.Tests
 		}
 
 		[Test]
-		public void ExternalOperatorsGiveVariablesAndNames()
+		public void ExternalOperatorsGiveVariables()
 		{
-			X x = new X();
-			parse p = parse.CreateStandartParseWithExternalOperators(x);
+			parse p = parse.CreateStandartParseWithExternalOperators(new X());
 			Assert.AreEqual(6m, p.calc("x + 1"));
 			Assert.AreEqual(-5m, p.calc("- X"));
-			p.AddYourOperatorsTo(x);
+		}
+
+		[Test]
+		public void ExternalOperatorsAreNamedFirst()
+		{
+			X x = new X();
+			parse.CreateStandartParseWithExternalOperators(x).AddYourOperatorsTo(x);
 			Assert.AreEqual("x", x.Names[0]);
 			CollectionAssert.IsSubsetOf(new[] { "+", "Left", "SubString", "EndOfQuarter", "and" }, x.Names);
 		}

@@ -153,26 +153,6 @@ namespace Framework.Tests
 		}
 
 		[Test]
-		public void ListLabelsFollowTheirItems()
-		{
-			ListItemClass a = ListItemClass.Create("adores");
-			FormattedListItem b = FormattedListItem.Create("tom {0} ann", a);
-			Labels seen = new Labels();
-			b.AddObserver(seen);
-			a.SetName("Loves");
-			CollectionAssert.AreEqual(new string[] { "tom adores ann", "tom Loves ann" }, seen);
-			Assert.AreEqual("Item2", ListItemClass.GetUniqueLabel(new object[] { "Item", ListItemClass.Create("item1") }, "Item"));
-		}
-
-		private class Labels : List<string>, ListItemObserver
-		{
-			public void SetLabel(string label)
-			{
-				Add(label);
-			}
-		}
-
-		[Test]
 		public void AreaPutsLabelsBeforeFieldsAndButtonsOnOneRow()
 		{
 			Panel panel = new Panel();

@@ -118,11 +118,7 @@ namespace Framework.Tests
 		public void EachVariableReadsBackWhatItWroteAndAManagerUnderTheirNames()
 		{
 			PageSettingsVar page = new PageSettingsVar("Page");
-			Show(Forms.GetOkCancelForm("Page", page), delegate(Form f)
-			{
-				Type(All<TextBox>(f)[0], "30");
-				All<CheckBox>(f)[0].Checked = true;
-			}, "OK");
+			page.LoadFrom(new Store { { "Page topMargin", "30" }, { "Page landscape", "True" } }, "Page");
 			Variable[] written = { new DecimalVar("d", 1.5m, 2), new FloatVar("f", 2.5f), new ColorVar("c", Color.Green),
 				new PointVar("p", new Point(3, 4)), new SizeFVar("s", new SizeF(5, 6)), ObjectVar.Create("o", "y", new[] { "x", "y" }), page };
 			DecimalVar d = new DecimalVar("d", 0m, 2);

@@ -9,11 +9,6 @@ namespace Framework
 			: base(MultiLengualSupport.TranslateFormat(format, formatParams))
 		{
 		}
-
-		public Exception(string format, System.Exception inner, params object[] formatParams)
-			: base(MultiLengualSupport.TranslateFormat(format, formatParams), inner)
-		{
-		}
 	}
 }
 
@@ -23,11 +18,6 @@ namespace Framework.FrameWorkTypes
 	{
 		public Exception(string format, params object[] formatParams)
 			: base(format, formatParams)
-		{
-		}
-
-		public Exception(string format, System.Exception inner, params object[] formatParams)
-			: base(format, inner, formatParams)
 		{
 		}
 	}

@@ -30,16 +30,9 @@ namespace Framework
 			table.Columns.Add("Term", typeof(string));
 			table.Columns.Add("Translation", typeof(string));
 			table.PrimaryKey = new DataColumn[] { table.Columns["Term"] };
-			// A missing or unreadable file leaves the table empty, so every term stays as it is.
-			try
-			{
-				if (File.Exists(FileName))
-					table.ReadXml(FileName);
-			}
-			catch
-			{
-				table.Clear();
-			}
+			// A missing file leaves the table empty, so every term stays as it is.
+			if (File.Exists(FileName))
+				table.ReadXml(FileName);
 			return table;
 		}
 
@@ -47,17 +40,14 @@ namespace Framework
 		{
 			if (term == null)
 				return null;
-			lock (_terms)
+			DataRow row = _terms.Rows.Find(term);
+			if (row == null)
 			{
-				DataRow row = _terms.Rows.Find(term);
-				if (row == null)
-				{
-					_terms.Rows.Add(new object[] { term, term });
-					return term;
-				}
-				string translation = row["Translation"] as string;
-				return string.IsNullOrEmpty(translation) ? term : translation;
+				_terms.Rows.Add(new object[] { term, term });
+				return term;
 			}
+			string translation = row["Translation"] as string;
+			return string.IsNullOrEmpty(translation) ? term : translation;
 		}
 
 		/// <summary>
@@ -83,12 +73,9 @@ namespace Framework
 
 		public static void SaveNewTerms()
 		{
-			lock (_terms)
-			{
-				foreach (DataRow row in _terms.Rows)
-					row.EndEdit();
-				_terms.WriteXml(FileName, XmlWriteMode.WriteSchema);
-			}
+			foreach (DataRow row in _terms.Rows)
+				row.EndEdit();
+			_terms.WriteXml(FileName, XmlWriteMode.WriteSchema);
 		}
 	}
 

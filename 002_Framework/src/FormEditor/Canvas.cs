@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
+using Framework.Parse;
 using Framework.UI;
 
 namespace Framework.FormEditor

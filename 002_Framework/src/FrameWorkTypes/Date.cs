@@ -88,13 +88,10 @@ namespace Framework.FrameWorkTypes
 
 		/// <summary>
 		/// Like Parce(value, pattern), but a null or empty value gives the default: a default
-		/// text is read with the same pattern, any other default is returned as it is. A value
-		/// that is already a date is returned as it is.
+		/// text is read with the same pattern, any other default is returned as it is.
 		/// </summary>
 		public static object Parce(object value, string pattern, object defaultValue)
 		{
-			if (value is DateTime)
-				return value;
 			string text = value == null ? string.Empty : value.ToString().Trim();
 			if (text.Length > 0)
 				return Parce(text, pattern);

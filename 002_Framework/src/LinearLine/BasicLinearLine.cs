@@ -1,5 +1,6 @@
 using System;
 using NUnit.Framework;
+using Framework.Parse;
 using Framework.FrameWorkTypes;
 
 namespace LinearLine

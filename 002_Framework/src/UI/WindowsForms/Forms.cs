@@ -8,7 +8,7 @@ using System.IO;
 using Framework.Variables;
 namespace Framework.UI.WindowsForms
 {
-	using Control = System.Windows.Forms.Control;
+    using Control = System.Windows.Forms.Control;
     public class Forms
     {
         private Forms()

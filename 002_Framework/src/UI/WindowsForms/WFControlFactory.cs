@@ -46,7 +46,7 @@ namespace Framework.UI.WindowsForms
 
 		private void AddTextBox(TextBox tb, StringControlListener listener)
 		{
-			TextBoxBridgeToStringControl bridge = new TextBoxBridgeToStringControl(tb, listener, _parent.AddLabel());
+			new TextBoxBridgeToStringControl(tb, listener, _parent.AddLabel());
 			_parent.AddControl(tb);
 		}
 

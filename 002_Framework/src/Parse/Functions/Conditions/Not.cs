@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Conditions
 	{
 		public string Operator
 		{
-			get { return "Not"; }
+			get
+			{
+				return "Not";
+			}
 		}
 
 		public object Calc(OperatorParams val)

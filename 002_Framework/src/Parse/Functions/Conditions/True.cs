@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Conditions
 	{
 		public string Operator
 		{
-			get { return "True"; }
+			get
+			{
+				return "True";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "AddSeconds"; }
+			get
+			{
+				return "AddSeconds";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "AddYears"; }
+			get
+			{
+				return "AddYears";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "Day"; }
+			get
+			{
+				return "Day";
+			}
 		}
 
 		public object Calc(OperatorParams val)

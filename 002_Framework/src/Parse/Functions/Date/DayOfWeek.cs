@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "DayOfWeek"; }
+			get
+			{
+				return "DayOfWeek";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "EndOfQuarter"; }
+			get
+			{
+				return "EndOfQuarter";
+			}
 		}
 
 		public object Calc(OperatorParams val)

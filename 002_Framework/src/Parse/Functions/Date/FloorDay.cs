@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using Framework;
 using Framework.FrameWorkTypes;
 

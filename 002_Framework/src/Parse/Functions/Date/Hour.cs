@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "Hour"; }
+			get
+			{
+				return "Hour";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "Minute"; }
+			get
+			{
+				return "Minute";
+			}
 		}
 
 		public object Calc(OperatorParams val)

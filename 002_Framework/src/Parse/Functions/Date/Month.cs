@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "Month"; }
+			get
+			{
+				return "Month";
+			}
 		}
 
 		public object Calc(OperatorParams val)

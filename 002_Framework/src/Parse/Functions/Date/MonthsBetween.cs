@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "MonthsBetween"; }
+			get
+			{
+				return "MonthsBetween";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "TimeNow"; }
+			get
+			{
+				return "TimeNow";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.Date
 	{
 		public string Operator
 		{
-			get { return "Year"; }
+			get
+			{
+				return "Year";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.Numeric
 	{
 		public string Operator
 		{
-			get { return "Mod"; }
+			get
+			{
+				return "Mod";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -12,15 +12,15 @@ namespace Framework.Parse.Functions.Numeric
 	{
 		public string Operator
 		{
-			get { return "ToNumber"; }
+			get
+			{
+				return "ToNumber";
+			}
 		}
 
 		public object Calc(OperatorParams val)
 		{
-			object o = val.Pop();
-			if (o is decimal)
-				return o;
-			string s = o == null ? string.Empty : o.ToString().Trim();
+			string s = val.Pop().ToString().Trim();
 			decimal d;
 			if (decimal.TryParse(s, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out d))
 				return d;

@@ -11,13 +11,17 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "Contains"; }
+			get
+			{
+				return "Contains";
+			}
 		}
 
 		public object Calc(OperatorParams val)
 		{
-			string s = val.Pop().ToString();
-			return s.IndexOf(val.Pop().ToString(), StringComparison.Ordinal) >= 0;
+			string s1 = val.Pop().ToString();
+			string s2 = val.Pop().ToString();
+			return s1.IndexOf(s2) >= 0;
 		}
 	}
 }

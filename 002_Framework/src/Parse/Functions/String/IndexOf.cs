@@ -10,13 +10,17 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "IndexOf"; }
+			get
+			{
+				return "IndexOf";
+			}
 		}
 
 		public object Calc(OperatorParams val)
 		{
-			string s = val.Pop().ToString();
-			return (decimal)s.IndexOf(val.Pop().ToString(), StringComparison.Ordinal);
+			string s1 = val.Pop().ToString();
+			string s2 = val.Pop().ToString();
+			return (decimal)s1.IndexOf(s2);
 		}
 	}
 }

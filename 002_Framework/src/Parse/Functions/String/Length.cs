@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "Length"; }
+			get
+			{
+				return "Length";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "Replace"; }
+			get
+			{
+				return "Replace";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "Split"; }
+			get
+			{
+				return "Split";
+			}
 		}
 
 		public object Calc(OperatorParams val)

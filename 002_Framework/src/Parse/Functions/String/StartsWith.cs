@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "StartsWith"; }
+			get
+			{
+				return "StartsWith";
+			}
 		}
 
 		public object Calc(OperatorParams val)

@@ -11,7 +11,10 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "SubString"; }
+			get
+			{
+				return "SubString";
+			}
 		}
 
 		public object Calc(OperatorParams val)

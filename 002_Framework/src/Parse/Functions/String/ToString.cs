@@ -11,14 +11,15 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "ToString"; }
+			get
+			{
+				return "ToString";
+			}
 		}
 
 		public object Calc(OperatorParams val)
 		{
 			object o = val.Pop();
-			if (o == null)
-				return string.Empty;
 			if (val.Count > 0 && o is IFormattable)
 				return ((IFormattable)o).ToString(val.Pop().ToString(), null);
 			return o.ToString();

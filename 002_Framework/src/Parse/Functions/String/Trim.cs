@@ -10,7 +10,10 @@ namespace Framework.Parse.Functions.String
 	{
 		public string Operator
 		{
-			get { return "Trim"; }
+			get
+			{
+				return "Trim";
+			}
 		}
 
 		public object Calc(OperatorParams val)

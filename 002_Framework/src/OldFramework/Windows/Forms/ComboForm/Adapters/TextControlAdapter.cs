@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 
+using Framework.FormEditor;
 namespace Framework.OldFramework.Windows.Forms.ComboForm.Adapters
 {
 	/// <summary>
