@@ -41,9 +41,13 @@ namespace Framework.UI.WindowsForms
 		{
 			return GetSizeAcordingToText(c, 15);
 		}
+		/// <summary>
+		/// A button is never smaller than the usual 75 by 23, so a short caption shows whole.
+		/// </summary>
 		public static Size GetSizeAcordingToText(Button c)
 		{
-			return GetSizeAcordingToText(c, 20);
+			Size size = GetSizeAcordingToText(c, 20);
+			return new Size(System.Math.Max(size.Width, 75), System.Math.Max(size.Height, 23));
 		}
 		public static void EnlargeToIncludeInnerControls(Control control)
 		{

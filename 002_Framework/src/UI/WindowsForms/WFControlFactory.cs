@@ -165,8 +165,7 @@ namespace Framework.UI.WindowsForms
 			public void SetLabel(string label)
 			{
 				_control.Text = label;
-				System.Drawing.Size size = ControlHelper.GetSizeAcordingToText(_control);
-				_control.Size = new System.Drawing.Size(System.Math.Max(size.Width, 75), System.Math.Max(size.Height, 23));
+				_control.Size = ControlHelper.GetSizeAcordingToText(_control);
 				_parent.RefreshLayout();
 			}
 

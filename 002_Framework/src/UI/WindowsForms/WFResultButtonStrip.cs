@@ -73,8 +73,7 @@ namespace Framework.UI.WindowsForms
 				_value = value;
 				_form = form;
 				Text = value.ToString();
-				Size size = ControlHelper.GetSizeAcordingToText(this);
-				Size = new Size(System.Math.Max(size.Width, 75), System.Math.Max(size.Height, 23));
+				Size = ControlHelper.GetSizeAcordingToText(this);
 				Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			}
 
