@@ -39,6 +39,13 @@ namespace Framework.Tests
 		}
 
 		[Test]
+		public void NumberModGivesTheRemainderWithTheSignOfTheNumber()
+		{
+			Assert.AreEqual(2m, Framework.FrameWorkTypes.Number.Mod(10m, 4m));
+			Assert.AreEqual(-1.5m, Framework.FrameWorkTypes.Number.Mod(-7.5m, 2m));
+		}
+
+		[Test]
 		public void PrintedExpressionReadsBackToTheSameValue()
 		{
 			parse p = parse.Standard();

@@ -36,15 +36,14 @@ namespace Framework.FrameWorkTypes
 		}
 
 		/// <summary>
-		/// This gives the fractional part of |x/y|, not a remainder: Mod(7,2) is 0.5.
+		/// The remainder takes the sign of thisNumber: Mod(-7.5,2) is -1.5. Zero for inThis throws.
 		/// </summary>
 		public static decimal Mod(decimal thisNumber, decimal inThis)
 		{
 
 			decimal x = thisNumber;
 			decimal y = inThis;
-			decimal mod = Math.Abs(x/y);
-			return mod - Math.Floor(mod);
+			return x % y;
 
 		}
 
