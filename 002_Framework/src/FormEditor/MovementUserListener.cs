@@ -27,8 +27,9 @@ namespace Framework.FormEditor{
 		
 		public override void MouseMoved(User user)
 		{
-			// Without movement nothing is simulated, so a plain click can still unmark on release.
-			if(user.Position == _startLocation) return;
+			// Without movement nothing is simulated, so a plain click can still unmark on release,
+			// and a drag brought back to the start point moves nothing.
+			if(user.Position == _startLocation) { _parent.CancelSimulation(); return; }
 
 			_moved = true;
 			System.Drawing.PointF current = user.Position;

@@ -174,7 +174,7 @@ namespace Framework.FrameWorkTypes
 			}
 			catch{}
 
-			if (b.Length > 0)
+			if (ll > 0)
 				items.Add (b);
 			
 			return (string[]) items.ToArray(typeof(string));
@@ -200,7 +200,7 @@ namespace Framework.FrameWorkTypes
 				string s = inO.ToString();
 				if(s.IndexOfAny(new char[]{'"', '\'', seperator}) != -1)
 				{
-					s = string.Format("\"{0}\"", s.Trim().Replace("\"", "\"\""));
+					s = string.Format("\"{0}\"", s.Replace("\"", "\"\""));
 				}
 				if(!first)
 				{

@@ -5,14 +5,14 @@ namespace Framework.IO
     public class Path
     {
         /// <summary>
-        /// Replaces every character that is invalid in a path, plus ':', with '_'. This suits names
-        /// without folders, since separators are removed too.
+        /// Replaces every character that is invalid in a path, plus ': * ? " < > |', with '_'. This
+        /// suits names without folders, since separators are removed too.
         /// </summary>
         public static string FixFileName(string fileNameWithoutDirectories)
         {
             //  \ / : * ? > < " |  
             ArrayList chars = new ArrayList(System.IO.Path.InvalidPathChars);
-            chars.Add(':');
+            chars.AddRange(":*?\"<>|".ToCharArray());
             string ret = fileNameWithoutDirectories;
             foreach (char c in chars)
             {

@@ -34,8 +34,8 @@ namespace LinearLine {
 
 		private bool isInHorizontalArea(ref PointF ChkPoint, float Surounding) {
 			// Each end is pushed outward by ceil(|Surounding*tg|) pixels. For example, with tg=0.5
-			// and Surounding=3 the push is 2.
-			int XMove = (int)Math.Abs(Math.Ceiling(Surounding * _tg));
+			// or -0.5 and Surounding=3 the push is 2.
+			int XMove = (int)Math.Ceiling(Math.Abs(Surounding * _tg));
 			BasicLinearLine leftLine = new BasicLinearLine(
 				new PointF(_leftPoint.X - XMove, _leftPoint.Y),-1/_tg);
 			BasicLinearLine rightLine = new BasicLinearLine(
@@ -46,9 +46,9 @@ namespace LinearLine {
 			return (leftLine.RelativePosition(ChkPoint) *
 				rightLine.RelativePosition(ChkPoint) <= 0);}
 		private bool isInVerticalArea(ref PointF ChkPoint, float Surounding) {
-			// Band half-height is ceil(|tg*(w+s)|/sqrt(tg²+1)). For example, with tg=1 and w+s=3
-			// this is 2.12, so 3.
-			int YMove = (int)Math.Ceiling(Math.Abs((_tg*(_width + Surounding)) / 
+			// Band half-height is ceil(|w+s|*sqrt(tg²+1)), the vertical reach of a perpendicular
+			// w+s. For example, with tg=1 and w+s=3 this is 4.24, so 5.
+			int YMove = (int)Math.Ceiling(Math.Abs((_width + Surounding) * 
 				Math.Sqrt(_tg * _tg + 1)));
 			BasicLinearLine topLine = new BasicLinearLine(
 				new PointF(_leftPoint.X, _leftPoint.Y + YMove), _tg);

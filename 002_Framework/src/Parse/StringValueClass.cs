@@ -49,7 +49,7 @@ namespace Framework.Parse
 						text.EndsWith ("Heb")||text.EndsWith("'"))
 					{
 						string str = text.Substring(1);
-						return new StringValueClass(str.Remove(str.LastIndexOf("'"),1));
+						return new StringValueClass(str.Substring(0, str.LastIndexOf("'")));
 					}
 				}
 				return null;

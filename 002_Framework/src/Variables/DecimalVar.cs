@@ -14,9 +14,10 @@ namespace Framework.Variables
 		private decimal _val;
 
 		/// <summary>
-		/// Passed to Math.Round as the decimal count; Math.Round accepts only 0 to 28 digits.
+		/// Passed to Math.Round as the decimal count; Math.Round accepts only 0 to 28 digits, so the
+		/// default of 28 keeps every digit a decimal holds.
 		/// </summary>
-		private int _persision = 9999; 
+		private int _persision = 28; 
 
 		public DecimalVar(string label, decimal val) : base(label)
 		{

@@ -134,6 +134,7 @@ namespace Framework.Variables
 			// The printer is replaced only when the dialog is accepted.
 			if (d.ShowDialog() == DialogResult.OK)
 				_printerSettings = d.PrinterSettings;
+			d.Dispose();
 
 		}
 

@@ -42,7 +42,7 @@ namespace Framework.Variables
 				if (_deferentLabel)
 					return;
 
-				Var.SetLabel(null, label);
+				Var.SetLabel(null, label + _labelAdition);
 			}
 
 			public void Serialize(SerializationInfo info, string name)
@@ -65,17 +65,17 @@ namespace Framework.Variables
 			}
 		
 			/// <summary>
-			/// Storage always forwards under the container name, even for variables marked not to
-			/// serialize.
+			/// Storage uses the same names as serialization, and forwards even for variables marked
+			/// not to serialize.
 			/// </summary>
 			public void SaveTo(Framework.Storage.Saver saver, string name)
 			{
-				Var.SaveTo(saver, name);
+				Var.SaveTo(saver, (name+" "+_serializeAdition).Trim());
 			}
 			 
 			public void LoadFrom(Framework.Storage.Loader loader, string name)
 			{
-				Var.LoadFrom(loader, name);
+				Var.LoadFrom(loader, (name+" "+_serializeAdition).Trim());
 			}
 		}
 

@@ -20,6 +20,7 @@ namespace Framework.UI.WindowsForms
 		{
 			Graphics g = c.CreateGraphics();
 			SizeF size = g.MeasureString(c.Text, c.Font);
+			g.Dispose();
 			// Measured text 40.2 by 13.1 with extraWidth 20 needs a client area of 61 by 14.
 			Size neededSize = new Size((int)(Math.Ceiling(size.Width)) + extraWidth, (int)(Math.Ceiling(size.Height)));
 			Size currentClient = c.ClientRectangle.Size;

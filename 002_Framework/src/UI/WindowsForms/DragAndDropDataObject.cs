@@ -31,8 +31,7 @@ namespace Framework.UI.WindowsForms
 			{
 				return _data;
 			}
-			// A missing string format returns false, not null.
-			return false;
+			return null;
 		}
 
 		public Object GetData(String format, bool autoConvert)
@@ -53,7 +52,7 @@ namespace Framework.UI.WindowsForms
 		/// </summary>
 		public bool GetDataPresent(String format)
 		{
-			if(_data.GetType().ToString() == format)
+			if(_data.GetType().FullName == format)
 				return true;
 			if(format == typeof(Object).FullName)
 				return true;
@@ -81,7 +80,7 @@ namespace Framework.UI.WindowsForms
 			String[] names = new String[types.Length];
 			for (int i = 0; i < types.Length; i++)
 			{
-				names[i] = types[i].ToString();
+				names[i] = types[i].FullName;
 			}
 			return names;
 		}

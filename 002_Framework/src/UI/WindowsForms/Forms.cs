@@ -125,8 +125,9 @@ namespace Framework.UI.WindowsForms
             using (StreamWriter writer = new StreamWriter(s))
             {
                 // The location is stored as "X,Y" in the invariant culture so it parses the same
-                // in every locale.
-                writer.Write(string.Format(CultureInfo.InvariantCulture, "{0},{1}", form.Location.X, form.Location.Y));
+                // in every locale. A minimized form stores where it is restored to.
+                Point location = form.WindowState == FormWindowState.Minimized ? form.RestoreBounds.Location : form.Location;
+                writer.Write(string.Format(CultureInfo.InvariantCulture, "{0},{1}", location.X, location.Y));
             }
         }
 

@@ -27,6 +27,7 @@ namespace Framework.UI.WindowsForms
 		override protected void OnSizeChanged(EventArgs e)
 		{
 			Height = 2;
+			base.OnSizeChanged(e);
 		}
 	}
 }

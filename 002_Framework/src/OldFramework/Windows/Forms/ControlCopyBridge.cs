@@ -84,8 +84,8 @@ namespace Framework.OldFramework.Windows.Forms
                 }
             }
             // This check runs separately from the Ctrl check, so Shift+Insert pastes and
-            // Shift+Delete cuts.
-            if (e.Shift)
+            // Shift+Delete cuts; a key the Ctrl check took is not taken again.
+            if (e.Shift && !e.Handled)
             {
                 e.Handled = true;
                 switch (e.KeyCode)

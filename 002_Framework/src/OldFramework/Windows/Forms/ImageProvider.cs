@@ -45,11 +45,11 @@ namespace Framework.OldFramework.Windows.Forms
 					return ii.Index;
 				}
 			}
-			// The index is advanced before loading, so if LoadImage throws, _index is one ahead of
-			// the images actually added.
-			_index ++ ;
+			// The index is advanced only after the image is added, so if LoadImage throws, _index
+			// stays in step with the images actually added.
 			System.Drawing.Image img = LoadImage(theClass,iconName);
 			_il.Images.Add (img);
+			_index ++ ;
 			theImage.Class = theClass.GetType() ;
 			theImage.IconName = iconName;
 			theImage.Index = _index ;
@@ -60,7 +60,8 @@ namespace Framework.OldFramework.Windows.Forms
 			// Names ending in "ICO" (in any case) are read as icons and converted to bitmaps;
 			// anything else is loaded as a bitmap.
 			if (iconName.ToUpper().EndsWith("ICO")){
-				return new Icon(theClass.GetType(),iconName).ToBitmap();
+				using (Icon icon = new Icon(theClass.GetType(),iconName))
+					return icon.ToBitmap();
 			}
 			Bitmap b = new Bitmap (theClass.GetType(), iconName);
 			b.MakeTransparent ();

@@ -76,7 +76,8 @@ namespace Framework.OldFramework.Windows.Forms
 			
 			brackets = 0;
 			// Steps forwards the same way; the loop's own increment runs once more after the
-			// closing marker, so one character past the marker start is included.
+			// closing marker, so one character past the marker start is included, and the rest of
+			// the marker is added after the loop.
 			for (;endpos < txt.Length && brackets > -1; endpos++)
 			{
 				try
@@ -90,6 +91,8 @@ namespace Framework.OldFramework.Windows.Forms
 						brackets --;
 				}catch{}
 			}
+			if (brackets < 0)
+				endpos += end.Length - 1;
 			
 			_rtb.Select (startpos , endpos-startpos );
 		}

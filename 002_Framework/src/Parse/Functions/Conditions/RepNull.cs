@@ -26,7 +26,7 @@ namespace Framework.Parse.Functions.Conditions
 
 		/// <summary>
 		/// A missing second argument is caught, and the first is returned as is. A first value that
-		/// is empty or whitespace is replaced by the second; a null first value throws on ToString.
+		/// is null, empty or whitespace is replaced by the second.
 		/// </summary>
 		public object Calc(OperatorParams val)
 		{
@@ -35,7 +35,7 @@ namespace Framework.Parse.Functions.Conditions
 			 try {val2 = val.Pop();}catch{
 				 return val1;
 			 }
-			if (val1.ToString().Trim() == ""){
+			if (val1 == null || val1.ToString().Trim() == ""){
 				return val2;
 			}
 			return val1;

@@ -304,7 +304,7 @@ namespace Framework.UI.WindowsForms.MenuAndToolbar
 		public void AddToolBarSeperator() {
 			ToolBarButton sep=new ToolBarButton();
 			sep.Style=ToolBarButtonStyle.Separator;
-			_tb.Buttons.Add(sep);
+			ToolBar.Buttons.Add(sep);
 		}
 		/// <summary>
 		/// A "-" text makes the menu item draw as a separator line. An empty location gives a null

@@ -59,19 +59,23 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
                 bool wasVisible = visible;
                 _comboForm.Show(acordingToThisString, getMyRectangleAcordingToScreen(), _control.Font, autoSelectFirstValue);
 
-                // Handlers are hooked only when the popup goes from hidden to shown. Every
-                // ancestor is hooked so the popup follows moves and resizes of any container, and
-                // hides when focus leaves.
+                // Handlers are hooked only when the popup goes from hidden to shown, each once:
+                // one hooked at an earlier showing is taken off first. Every ancestor is hooked so
+                // the popup follows moves and resizes of any container, and hides when focus leaves.
                 if (!wasVisible && visible)
                 {
                     Control current;
                     for (current = _control; current != null; current = current.Parent)
                     {
+                        current.LocationChanged -= new System.EventHandler(this._control_Move);
                         current.LocationChanged += new System.EventHandler(this._control_Move);
+                        current.SizeChanged -= new EventHandler(this._control_Move);
                         current.SizeChanged += new EventHandler(this._control_Move);
+                        current.Leave -= new EventHandler(this._control_Leave);
                         current.Leave += new EventHandler(this._control_Leave);
                     }
                     Form f = _control.FindForm();
+                    f.Deactivate -= new System.EventHandler(this._control_Leave);
                     f.Deactivate += new System.EventHandler(this._control_Leave);
                 }
                 _opening = false;

@@ -193,10 +193,10 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 				// Shows at most 7 rows, plus 2 pixels for the border. When the list would run
 				// below the screen's working area, it is cut to fit.
 				int h = this._rowHeight * (this.list.Count>7?7:this.list.Count) + 2;
-				if( h + this._form.Top > Screen.FromRectangle(this.cr).WorkingArea.Height)
+				if( h + this._form.Top > Screen.FromRectangle(this.cr).WorkingArea.Bottom)
 				{
 					Rectangle lmatala = Screen.FromRectangle(this.cr).WorkingArea;
-					h = lmatala.Height - this._form.Top;
+					h = lmatala.Bottom - this._form.Top;
 				}
 				// Integer division already floors; 100px height with 16px rows gives 6 visible
 				// rows.
@@ -251,6 +251,7 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 				if(y > this._form.Height)
 					break;
 			}
+			format.Dispose(); b.Dispose(); bt.Dispose();
 		}
 
 		public void filterList(string acordingToString, bool autoSelectFirstValue)

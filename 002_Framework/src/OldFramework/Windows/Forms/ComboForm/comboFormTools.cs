@@ -181,12 +181,13 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 
 		public override bool Equals(object obj)
 		{
-			return ((ComboFormPresentableObject)obj)._s == _s;
+			ComboFormPresentableObject other = obj as ComboFormPresentableObject;
+			return other != null && other._s == _s;
 		}
 
 		public override int GetHashCode ()
 		{
-			return base.GetHashCode ();
+			return _s.GetHashCode ();
 		}
 		public int CompareTo(object obj)
 		{
