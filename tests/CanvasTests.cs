@@ -219,6 +219,7 @@ namespace Framework.Tests
 			CanvasClass canvas = new CanvasClass();
 			RectangularShape rect = canvas.Add(new Rect(), new PointF(10, 10));
 			DrawableElement line = (DrawableElement)canvas.AddLine(new PointF(10, 30));
+			((Line)line).B = new PointF(110, 40);
 			string[] labels = null;
 			using (Dialogs.Act(f =>
 			{
@@ -227,6 +228,9 @@ namespace Framework.Tests
 				TextBox back = all.Skip(all.FindIndex(c => c.Text == "Back Color")).OfType<TextBox>().First();
 				back.Focus();
 				back.Text = "Red";
+				TextBox width = all.Skip(all.FindIndex(c => c.Text == "Width")).OfType<TextBox>().First();
+				width.Focus();
+				width.Text = "9";
 				f.AcceptButton.PerformClick();
 				return true;
 			}))
@@ -238,6 +242,8 @@ namespace Framework.Tests
 			}
 			CollectionAssert.IsSubsetOf(new string[] { "Back Color", "Show Border", "Border Color", "Border Width", "Location X", "Size Y", "PointF A X", "PointF B Y", "Color", "Width" }, labels);
 			Assert.IsTrue(Any(Paint(canvas, false), new RectangleF(20, 12, 1, 1), Red));
+			Assert.IsTrue(line.Contains(new PointF(60, 39)), "4 above the middle of the line 9 wide");
+			Assert.IsFalse(line.Contains(new PointF(60, 45)));
 		}
 
 		[Test]

@@ -161,6 +161,48 @@ namespace Framework.Tests
 			}
 		}
 
+		class CountingPopup : IcomboForm, IComboHelperUser
+		{
+			public int Relocations;
+			public bool visible { get; private set; }
+			public void Show(string s, System.Drawing.Rectangle r, System.Drawing.Font f, bool a) { visible = true; }
+			public void Hide() { visible = false; }
+			public void Relocate(System.Drawing.Rectangle r, System.Drawing.Font f) { Relocations++; }
+			public void filterList(string s, bool a) { }
+			public void ChangeSelection(int i) { }
+			public void ChangeSelectionInPages(int i) { }
+			public void Scroll(int i) { }
+			public void SelectLastFilteredString() { }
+			public int Count { get { return 0; } }
+			public object this[int i] { get { return null; } }
+			public void SetNewFilteredList(System.Collections.IList l) { }
+			public void AddListener(ComboFormListener l) { }
+			public System.Drawing.Rectangle GetComboRectangleAcordingToScreen() { return System.Drawing.Rectangle.Empty; }
+		}
+
+		[Test]
+		public void PopupOpenedAgainFollowsAMoveOnce()
+		{
+			TextBox tb = Host(new TextBox());
+			CountingPopup popup = new CountingPopup();
+			ControlHelper helper = new ControlHelper(tb, new TextChangeNotifier(tb), popup, popup);
+			for (int i = 0; i < 3; i++)
+			{
+				helper.Show("a", false);
+				helper.Hide();
+			}
+			helper.Show("a", false);
+			form.Location = new System.Drawing.Point(form.Left + 7, form.Top + 5);
+			Application.DoEvents();
+			Assert.AreEqual(1, popup.Relocations);
+		}
+
+		[Test]
+		public void CsvSplitKeepsAnEmptyLastField()
+		{
+			Assert.AreEqual(new[] { "a", "b c", "" }, Framework.FrameWorkTypes.String.CSVSplit("a,\"b c\","));
+		}
+
 		class Recorder : ICopyEventListener
 		{
 			public string Calls = "";

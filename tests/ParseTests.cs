@@ -25,6 +25,8 @@ namespace Framework.Tests
 			new object[] { "(1 + 2) * 3", 9m },
 			new object[] { "DayOfWeekHebrew (ToDate('20240104','yyyyMMdd'))", "חמישי" },
 			new object[] { "SubString ('abcd',1,2) + Trim (' x ')", "bcx" },
+			new object[] { "'אב' + 'c'", "אבc" },
+			new object[] { "RepNull (If (),'x')", "x" },
 		};
 
 		[Test]

@@ -113,6 +113,12 @@ namespace Framework.Tests
 		}
 
 		[Test]
+		public void FormPlaceFileNameLosesEveryCharacterAFileNameCannotHold()
+		{
+			Assert.AreEqual("a_b__c_", Framework.IO.Path.FixFileName("a/b*?c|"));
+		}
+
+		[Test]
 		public void WizardGoesNextBackAndFinishes()
 		{
 			Wizard wizard = WizardClass.WizardFactory.CreateWizard("Import/Export");

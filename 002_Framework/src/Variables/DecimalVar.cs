@@ -14,10 +14,9 @@ namespace Framework.Variables
 		private decimal _val;
 
 		/// <summary>
-		/// Passed to Math.Round as the decimal count; Math.Round accepts only 0 to 28 digits, so the
-		/// default of 28 keeps every digit a decimal holds.
+		/// Passed to Framework.Math.Round as the decimal count, which caps it at 15 digits.
 		/// </summary>
-		private int _persision = 28; 
+		private int _persision = 9999; 
 
 		public DecimalVar(string label, decimal val) : base(label)
 		{
