@@ -50,18 +50,23 @@ namespace Framework.Variables
 				if (!_serialize)
 					return;
 
-				// The serialization key is the container name plus the addition, trimmed, so an
-				// empty addition gives just the container name ("pos " becomes "pos").
-				string new_name=name+" "+_serializeAdition;
- 				Var.Serialize(info, new_name.Trim());
+ 				Var.Serialize(info, Key(name));
 			}
 			public void DeSerialize(SerializationInfo info, string name)
 			{
 				if (!_serialize)
 					return;
 
-				string new_name=name+" "+_serializeAdition;
-				Var.DeSerialize(info, new_name.Trim());
+				Var.DeSerialize(info, Key(name));
+			}
+
+			/// <summary>
+			/// The serialization and storage key is the container name plus the addition, trimmed,
+			/// so an empty addition gives just the container name ("pos " becomes "pos").
+			/// </summary>
+			private string Key(string name)
+			{
+				return (name+" "+_serializeAdition).Trim();
 			}
 		
 			/// <summary>
@@ -70,12 +75,12 @@ namespace Framework.Variables
 			/// </summary>
 			public void SaveTo(Framework.Storage.Saver saver, string name)
 			{
-				Var.SaveTo(saver, (name+" "+_serializeAdition).Trim());
+				Var.SaveTo(saver, Key(name));
 			}
 			 
 			public void LoadFrom(Framework.Storage.Loader loader, string name)
 			{
-				Var.LoadFrom(loader, (name+" "+_serializeAdition).Trim());
+				Var.LoadFrom(loader, Key(name));
 			}
 		}
 

@@ -251,7 +251,9 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 				if(y > this._form.Height)
 					break;
 			}
-			format.Dispose(); b.Dispose(); bt.Dispose();
+			format.Dispose();
+			b.Dispose();
+			bt.Dispose();
 		}
 
 		public void filterList(string acordingToString, bool autoSelectFirstValue)
