@@ -40,7 +40,7 @@ namespace Framework.UI
 			// no accept button.
 			if (NotLastStep(step)){
 				if (step.CanFinish ){
-					((ResultButtonsContainer)f).AddButton(new Finish (this));
+					f.AddButton(new Finish (this));
 				}
 				f.SetAcceptButton(CreateNextStepButon(step));
 			}else if (step.CanFinish ){
@@ -48,7 +48,7 @@ namespace Framework.UI
 			}
 			// The first step never gets a Back button.
 			if (_steps.IndexOf(step)>0){
-				((ResultButtonsContainer)f).AddButton(CreateBackStepButon(step));
+				f.AddButton(CreateBackStepButon(step));
 			}
 			f.SetCancelButton(new Close(this));
 			Debug.WriteTimeLine("Show wizard step");
@@ -114,7 +114,7 @@ namespace Framework.UI
 			public void DisplayTo (FriendlyForm form){
 				form.SetSubTitle(_name);
 				form.SetDescription(_description);
-				((Area)form).Add(_varsToDisplay);
+				form.Add(_varsToDisplay);
 				if (_image != null)
 					form.SetImage (_image);
 			}

@@ -277,7 +277,7 @@ namespace Framework.Variables
 			{
 				// The label is passed as a format argument rather than as the title.
 				DialogOkCancelForm frm = Framework.UI.WindowsForms.Forms.GetOkCancelForm("", new object[] { _parent.Label });
-				((Area)frm).Add(_displayable);
+				frm.Add(_displayable);
 				frm.ShowDialog();
 			}
 

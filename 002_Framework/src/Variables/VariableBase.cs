@@ -195,7 +195,7 @@ namespace Framework.Variables
 
 		public void SetEnabledAcordingToBoolVar (BoolVar condition)
 		{
-			SetEnabledAcordingToBoolVar ((Variable)this, condition);
+			SetEnabledAcordingToBoolVar (this, condition);
 		}
 
 		/// <summary>
