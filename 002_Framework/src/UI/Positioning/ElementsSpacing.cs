@@ -37,14 +37,14 @@ namespace Framework.UI.Positioning
 			// widest element of the slot before plus the spacing. Positions 0, 5 and 40 with
 			// widths 30, 20, 10 and spacing 4 become 0, 34 and 58.
 			float x = 0;
-			bool first = false;
+			bool started = false;
 			// An empty list leaves the position list empty, so nothing is moved.
 			foreach(float position in eSpacing._positions)
 			{
-				if(!first)
+				if(!started)
 				{
 					x = position;
-					first = true;
+					started = true;
 				}
 
 				float maxWidth = 0;
@@ -74,23 +74,23 @@ namespace Framework.UI.Positioning
 			eSpacing._positions.Sort();
 
 			float y = 0;
-			bool first = false;
+			bool started = false;
 			foreach(float position in eSpacing._positions)
 			{
-				if(!first)
+				if(!started)
 				{
 					y = position;
-					first = true;
+					started = true;
 				}
 
-				float maxWidth = 0;
+				float maxHeight = 0;
 				foreach(PositionalElement p in ((ElementsPerPosition)eSpacing._elementsPerPosition[position]).Elements)
 				{
 					p.Top = y;
-					maxWidth = Math.Max(p.Height,maxWidth);
+					maxHeight = Math.Max(p.Height,maxHeight);
 				}
 
-				y += maxWidth + spacing;
+				y += maxHeight + spacing;
 
 			}
 			
