@@ -59,14 +59,12 @@ namespace Framework.UI
 
 		public static FormattedListItem Create(string format, params object[] itemsAndListItemsAndVariables)
 		{
-			FormattedListItem b = new FormattedListItem(format, true, itemsAndListItemsAndVariables);
-			return b;
+			return new FormattedListItem(format, true, itemsAndListItemsAndVariables);
 		}
 		
 		public static FormattedListItem CreateNonTranslatable(string format, params object[] itemsAndListItemsAndVariables)
 		{
-			FormattedListItem b = new FormattedListItem(format, false, itemsAndListItemsAndVariables);
-			return b;
+			return new FormattedListItem(format, false, itemsAndListItemsAndVariables);
 		}
 
 		public static FormattedListItem CreateBasedOnVariable(VariableChangeNotifyer format, params object[] itemsAndListItemsAndVariables)

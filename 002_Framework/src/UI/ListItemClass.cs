@@ -53,14 +53,12 @@ namespace Framework.UI
 
         public static ListItemClass CreateNonTranslated(string name, params object[] formatParams)
         {
-            ListItemClass l = new ListItemClass(name, false, formatParams);
-            return l;
+            return new ListItemClass(name, false, formatParams);
         }
 
         public static ListItemClass Create(string name, params object[] formatParams)
         {
-            ListItemClass l = new ListItemClass(name, true, formatParams);
-            return l;
+            return new ListItemClass(name, true, formatParams);
         }
 
         /// <summary>

@@ -108,10 +108,9 @@ namespace Framework.Variables
 			get
 			{
 				PageSettings pageSettings = GetPageSettings();	
-				Rectangle b = pageSettings.Bounds;
 				// Bounds and margins are in hundredths of an inch; multiplying by 0.254 gives
 				// millimetres, e.g. 850 - 75 - 75 = 700 gives 177.8 mm.
-				return new SizeF((b.Width - pageSettings.Margins.Left - pageSettings.Margins.Right)*0.254f,
+				return new SizeF((pageSettings.Bounds.Width - pageSettings.Margins.Left - pageSettings.Margins.Right)*0.254f,
 					(pageSettings.Bounds.Height - pageSettings.Margins.Top - pageSettings.Margins.Bottom)*0.254f);
 			}
 		}
