@@ -280,8 +280,7 @@ namespace Framework.FormEditor
 			
 			foreach(DrawableElement element in _elements)
 			{
-				PointF location = element.Location;
-				if (location.Y <= toYOffset)
+				if (element.Location.Y <= toYOffset)
 					if (element.Location.Y >= fromYOffset)
 						canvas._elements.Add(element.Duplicate());
 			}

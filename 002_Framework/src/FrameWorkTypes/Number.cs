@@ -41,9 +41,7 @@ namespace Framework.FrameWorkTypes
 		public static decimal Mod(decimal thisNumber, decimal inThis)
 		{
 
-			decimal x = thisNumber;
-			decimal y = inThis;
-			return x % y;
+			return thisNumber % inThis;
 
 		}
 
@@ -79,10 +77,9 @@ namespace Framework.FrameWorkTypes
 		/// </summary>
 		public static decimal RoundUp(decimal number)
 		{
-            decimal num = Convert.ToDecimal(number);
-			if(num != (decimal)0)
+			if(number != 0)
 			{
-				return (Math.Round(num) >= num) ? Convert.ToInt64(Math.Round(num)): Convert.ToInt64(Math.Round(num)+1);
+				return (Math.Round(number) >= number) ? Convert.ToInt64(Math.Round(number)): Convert.ToInt64(Math.Round(number)+1);
 			
 			}
 			return 0;

@@ -22,8 +22,7 @@ namespace LinearLine
 		/// </summary>
 		public int RelativePosition(System.Drawing.PointF ChkPoint)
 		{		
-			float x2=ChkPoint.X;
-			return Math.Sign(ChkPoint.Y-(_tg*(x2-_basePoint.X)+_basePoint.Y));
+			return Math.Sign(ChkPoint.Y-(_tg*(ChkPoint.X-_basePoint.X)+_basePoint.Y));
 		}
 	}
 }
