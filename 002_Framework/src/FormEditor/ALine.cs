@@ -352,14 +352,14 @@ namespace Framework.FormEditor
 		}
 		public void SetWidth(float value)
 		{
-			PointFVar rigtest = _a.X > _b.X ? _b : _a;
-			rigtest.X += Width - value;
+			PointFVar leftmost = _a.X > _b.X ? _b : _a;
+			leftmost.X += Width - value;
 		}
 
 		public void SetHeight(float value)
 		{
-			PointFVar downtest = _a.Y > _b.Y ? _b : _a;
-			downtest.Y += Height - value;
+			PointFVar topmost = _a.Y > _b.Y ? _b : _a;
+			topmost.Y += Height - value;
 		}
 
 		public float Left
