@@ -54,8 +54,8 @@ namespace Framework.FormEditor.DrawableElements.Elements
 			return MultiLengualSupport.Translate("Rectangle");
 		}
 		/// <summary>
-		/// This constructor skips the base one, so the base field initialisers are all that sets up
-		/// the base; _varChange is never assigned on this path.
+		/// Reads a stored rectangle back; the base constructor still runs first and sets up
+		/// _varChange.
 		/// </summary>
 		public Rectangle(SerializationInfo info, StreamingContext context)
 		{
