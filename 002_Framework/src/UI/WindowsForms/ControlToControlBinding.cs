@@ -236,7 +236,7 @@ namespace Framework.UI.WindowsForms
 
 		public static void BindLeftToRight(Control source,Control target)
 		{
-			BindLeftToRight(source,(PositionalElement)ConvertControlToPositionalElement(target));
+			BindLeftToRight(source,ConvertControlToPositionalElement(target));
 		}
 
 		/// <summary>
@@ -276,7 +276,7 @@ namespace Framework.UI.WindowsForms
 
 		public static void BindLeftToWidth(Control source,Control target)
 		{
-			BindLeftToWidth(source,(PositionalElement)ConvertControlToPositionalElement(target));
+			BindLeftToWidth(source,ConvertControlToPositionalElement(target));
 		}
 
 		/// <summary>

@@ -200,7 +200,7 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 				}
 				// Integer division already floors; 100px height with 16px rows gives 6 visible
 				// rows.
-				this._numOfVisibleRows = (int)Math.Floor((decimal)(h/this._rowHeight));
+				this._numOfVisibleRows = h/this._rowHeight;
 				this._form.Height = h;
 				this.maxOffSet = this.list.Count - this._numOfVisibleRows;
 				this._form.Left = this.cr.Left;
@@ -290,9 +290,8 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 			// Integer division gives the row under the pointer; adding the offset and 1 makes it a
 			// list index counted from 1.
 			int t = e.Y / this._rowHeight;
-			int l = (int)Math.Floor((decimal)t);
 
-			this.selectedItem = this.offSet  + l + 1;
+			this.selectedItem = this.offSet  + t + 1;
 
 			this._doNotMarkSelection = false;
 		
