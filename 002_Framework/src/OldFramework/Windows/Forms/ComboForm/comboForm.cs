@@ -195,8 +195,8 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm
 				int h = this._rowHeight * (this.list.Count>7?7:this.list.Count) + 2;
 				if( h + this._form.Top > Screen.FromRectangle(this.cr).WorkingArea.Bottom)
 				{
-					Rectangle lmatala = Screen.FromRectangle(this.cr).WorkingArea;
-					h = lmatala.Bottom - this._form.Top;
+					Rectangle workingArea = Screen.FromRectangle(this.cr).WorkingArea;
+					h = workingArea.Bottom - this._form.Top;
 				}
 				// Integer division already floors; 100px height with 16px rows gives 6 visible
 				// rows.

@@ -40,8 +40,8 @@ public class TextIntelisenseAdapter : IcomboFormContainer ,IComboHelperUser{
 		/// </summary>
 		private string GetFilterString(){	
 			string result = "";
-			int longIndex = _control.SelectionStart + _control.SelectionLength;
-			for (int i = longIndex ; i > 0 ; i -- ){
+			int selectionEnd = _control.SelectionStart + _control.SelectionLength;
+			for (int i = selectionEnd ; i > 0 ; i -- ){
 				if (Framework.FrameWorkTypes.String.IsSeperatorChar (_control.Text[i-1]))break;
 				result = _control.Text[i-1]+result;
 			}
@@ -122,12 +122,12 @@ public class TextIntelisenseAdapter : IcomboFormContainer ,IComboHelperUser{
 				helper.Hide();
 				object o = _selectedObject ;
 
-				int LongIndex = _control.SelectionStart + _control.SelectionLength;
-				int start = LongIndex ;
+				int selectionEnd = _control.SelectionStart + _control.SelectionLength;
+				int start = selectionEnd ;
 				for (;start >0 ;start -- ){
 					if (Framework.FrameWorkTypes.String.IsSeperatorChar(_control.Text[start-1]))break;
 				}
-				_control.Text = _control.Text.Remove(start,LongIndex-start);
+				_control.Text = _control.Text.Remove(start,selectionEnd-start);
 				_control.Text = _control.Text.Insert(start,o.ToString());
 				_control.SelectionStart = start + o.ToString().Length;
 				_control.SelectionLength = 0 ;
