@@ -89,11 +89,11 @@ namespace Framework.OldFramework.Windows.Forms.ComboForm.Adapters
 				e.Handled = true;
 				switch(e.KeyChar)
 				{
-					case (char)13:
+					case (char)Keys.Enter:
 						//if Enter was pressed
 						helper.Hide();
 						break;
-					case (char)27:
+					case (char)Keys.Escape:
 						//if ESC was pressed
 						helper.Hide();
 						break;

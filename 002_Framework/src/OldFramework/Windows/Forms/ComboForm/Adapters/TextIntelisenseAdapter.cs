@@ -85,7 +85,7 @@ public class TextIntelisenseAdapter : IcomboFormContainer ,IComboHelperUser{
 					case '\r':
 						SelectIntelisense();
 						break;
-					case (char)27: //Esc 
+					case (char)Keys.Escape: //Esc 
 						helper.Hide();
 						break;
 					default :
