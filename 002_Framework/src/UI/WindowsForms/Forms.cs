@@ -141,8 +141,7 @@ namespace Framework.UI.WindowsForms
         {
             // There is one file per name in the per-user application data folder. The name is
             // passed through FixFileName first.
-            string fileName = Application.UserAppDataPath + "\\" + IO.Path.FixFileName(name);
-            return fileName;
+            return Application.UserAppDataPath + "\\" + IO.Path.FixFileName(name);
         }
 
         public static void LoadFormLocation(Form form, string name)
@@ -203,11 +202,10 @@ namespace Framework.UI.WindowsForms
 			if (d.ShowDialog() != DialogResult.OK)
                 return null;
 
-            string result = d.FileName;
 
             
 
-            return result;
+            return d.FileName;
         }
 
 
