@@ -34,7 +34,7 @@ namespace Framework.UI.WindowsForms.MenuAndToolbar
 		}
 		/// <summary>
 		/// Creates a toolbar the first time it is read, docks it at the top of the form and reuses
-		/// it after that. This needs a form, so it fails on instances made by CreateToolBar.
+		/// it after that. An instance made by CreateToolBar already holds its toolbar and needs no form.
 		/// </summary>
 		public ToolBar ToolBar {
 			get {
@@ -307,8 +307,8 @@ namespace Framework.UI.WindowsForms.MenuAndToolbar
 			ToolBar.Buttons.Add(sep);
 		}
 		/// <summary>
-		/// A "-" text makes the menu item draw as a separator line. An empty location gives a null
-		/// parent here, so this throws.
+		/// A "-" text makes the menu item draw as a separator line. An empty location finds or makes
+		/// a top-level item for the empty name.
 		/// </summary>
 		public void AddMenuSeperator(string location) {
 			MenuItem sep=new MenuItem();
