@@ -22,7 +22,7 @@ namespace Framework.Parse
 			get{
 				foreach (OperatorFactory i in _operators){
 					internalOperator o;
-					if ((o=i.GetOperatorFor(OperatorName))!= (internalOperator)null)
+					if ((o=i.GetOperatorFor(OperatorName))!= null)
 						return o;
 				}
                 return null;

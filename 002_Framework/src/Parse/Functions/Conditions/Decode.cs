@@ -39,8 +39,7 @@ namespace Framework.Parse.Functions.Conditions
             // With no pairs left over, the value itself is returned; a single leftover argument is
             // the default.
             if(val.Count==0) return a;
-            object d = val.Pop();
-            return d;
+            return val.Pop();
         }
 
         /// <summary>

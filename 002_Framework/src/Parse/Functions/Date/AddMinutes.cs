@@ -23,8 +23,7 @@ namespace Framework.Parse.Functions.Date
 		public object Calc(OperatorParams val)
 		{
             DateTime d = Convert.ToDateTime(val.Pop());
-            double _val = Convert.ToDouble(val.Pop());
-            return d.AddMinutes(_val);
+            return d.AddMinutes(Convert.ToDouble(val.Pop()));
 		}
 		
 		#endregion

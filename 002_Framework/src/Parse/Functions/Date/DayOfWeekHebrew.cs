@@ -25,8 +25,7 @@ namespace Framework.Parse.Functions.Date
 		{
 			
 			System.DayOfWeek d;
-			int count = val.Count;
-            if (count == 0) { d = System.DateTime.Now.DayOfWeek; }
+            if (val.Count == 0) { d = System.DateTime.Now.DayOfWeek; }
 			else
 				{  DateTime d1 =Convert.ToDateTime(val.Pop());
 			       d = d1.DayOfWeek;}
