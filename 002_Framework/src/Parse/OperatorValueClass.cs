@@ -64,11 +64,11 @@ namespace Framework.Parse
 		private string GetBinaryExpression(){
 			// The first value popped is written on the left of the operator name. Any values
 			// beyond two are listed after the second one in parentheses.
-			var currentRight = GetExpressionForBinartValue(_params.PopValueObject(), false);
-			var currentLeft = GetExpressionForBinartValue(_params.PopValueObject(), true);
-			string s = currentRight+" "+_operator.Name+" ";
-			if (_params.Count == 0) return s+currentLeft +" ";
-			s =s+"("+currentLeft ;
+			var currentLeft = GetExpressionForBinartValue(_params.PopValueObject(), false);
+			var currentRight = GetExpressionForBinartValue(_params.PopValueObject(), true);
+			string s = currentLeft+" "+_operator.Name+" ";
+			if (_params.Count == 0) return s+currentRight +" ";
+			s =s+"("+currentRight ;
 			while (_params.Count >0){
 				s = s+"," + _params.PopValueObject().GetExpression();
 			}

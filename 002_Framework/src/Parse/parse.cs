@@ -565,14 +565,14 @@ namespace Framework.Parse
 							str  = str  +  _string2Parse[_positionInString];
 							_positionInString++;
 						}
-						while(IsCurrentCharInValid());
+						while(IsCurrentCharValueChar());
 						return str.Trim();
 					}
 					// Reads name characters until a space or a symbol; a symbol at the start
 					// becomes a token by itself, except the two-character <>, >= and <=.
 					while (_positionInString<_string2Parse.Length && !(_string2Parse[_positionInString]==' ' && str!=""))
 					{
-						if (IsCurrentCharValid())
+						if (IsCurrentCharSymbol())
 						{
 							if (str=="") 
 							{
@@ -609,10 +609,9 @@ namespace Framework.Parse
 				}
 
 				/// <summary>
-				/// Returns true for a symbol character, meaning one outside ValidValueChars, even
-				/// though the name says valid.
+				/// Returns true for a symbol character, meaning one outside ValidValueChars.
 				/// </summary>
-				bool IsCurrentCharValid()
+				bool IsCurrentCharSymbol()
 				{
 					if (_positionInString>=_string2Parse.Length)
 					{
@@ -620,7 +619,7 @@ namespace Framework.Parse
 					}
 					return parse.ValidValueChars.IndexOf(_string2Parse[_positionInString])==-1;
 				}
-				bool IsCurrentCharInValid()
+				bool IsCurrentCharValueChar()
 				{
 					if (_positionInString>=_string2Parse.Length)
 					{

@@ -8,10 +8,10 @@ namespace Framework.Parse.BaseOperators
 		#region iParseOperator Members
 		public string Operator {get {return "%";}}
 		public object Calc(OperatorParams val) {
-			decimal a2=(decimal)(val.Pop());
-			decimal a1=(decimal)(val.Pop());
-			// a2 is the left operand, and the remainder has its sign: 7.5 % 2 is 1.5.
-			return a2 % a1;
+			decimal dividend=(decimal)(val.Pop());
+			decimal divisor=(decimal)(val.Pop());
+			// dividend is the left operand, and the remainder has its sign: 7.5 % 2 is 1.5.
+			return dividend % divisor;
 		}
 		#endregion
 	}
