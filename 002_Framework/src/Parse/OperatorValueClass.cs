@@ -55,10 +55,10 @@ namespace Framework.Parse
 		internal string GetExpressionForABinaryParent(tokEnum parentTok, bool onTheRight){
 			_params.Reset();
 			if (!_binaryInput) return GetExpression ();
-			int tokMeet = onTheRight
-				? (int)parse.WhatToDoWhenTokensMeet(parentTok,_operator.tokType)
-				: (int)parse.WhatToDoWhenTokensMeet(_operator.tokType,parentTok);
-			if ((tokMeet != 0) != onTheRight) return GetExpression().Trim();
+			actEnum tokMeet = onTheRight
+				? parse.WhatToDoWhenTokensMeet(parentTok,_operator.tokType)
+				: parse.WhatToDoWhenTokensMeet(_operator.tokType,parentTok);
+			if ((tokMeet != actEnum.S) != onTheRight) return GetExpression().Trim();
 			return "("+GetBinaryExpression().Trim()+")";
 		}
 		private string GetBinaryExpression(){
