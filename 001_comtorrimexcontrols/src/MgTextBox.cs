@@ -14,24 +14,17 @@ namespace com.torrimex.controls
 		}
 		public string GetCompositionString()
 		{
-			string strTrace;
-
-			strTrace = "[RALSALIA]RC_ZIMERead: GetCompositionString()";
-			System.Diagnostics.Trace.WriteLine(strTrace);
+			System.Diagnostics.Trace.WriteLine("[RALSALIA]RC_ZIMERead: GetCompositionString()");
 			return ImeReadStrBuilder.ToString();
 		}
 		public void ClearCompositionString()
 		{
 			ImeReadStrBuilder.Length = 0;
-			string m_strTrace;
-			m_strTrace = "[RALSALIA]RC_ZIMERead: ClearCompositionString()";
-			System.Diagnostics.Trace.WriteLine(m_strTrace);
+			System.Diagnostics.Trace.WriteLine("[RALSALIA]RC_ZIMERead: ClearCompositionString()");
 
 		}
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
-			string strTrace;
-
 			// 0x10f is WM_IME_COMPOSITION. Only messages whose lParam carries the result-reading
 			// flag 0x200 are read, so in-progress compositions add nothing.
 			if(m.Msg == 0x10f && ((int)m.LParam & 0x200) > 0)
@@ -45,13 +38,11 @@ namespace com.torrimex.controls
 					StringBuilder strBuilder = new StringBuilder(nSize);
 					com.torrimex.win32.NativeWindowCommon.ImmGetCompositionString(hIMC,
 						0x200 /* GCS_RESULTREADSTR */, strBuilder, (uint)nSize);
-					string strBuilderContent = strBuilder.ToString();
 					// The size comes back in bytes, so halving gives UTF-16 characters; 10 bytes
 					// yields 5 characters.
-					string strRead = strBuilderContent.Substring(0, nSize / 2); 
+					string strRead = strBuilder.ToString().Substring(0, nSize / 2); 
 					ImeReadStrBuilder.Append(strRead);
-					strTrace = "[RALSALIA]RC_ZIMERead: ("+nSize.ToString()+":"+strRead+") "+ImeReadStrBuilder;
-					System.Diagnostics.Trace.WriteLine(strTrace);
+					System.Diagnostics.Trace.WriteLine("[RALSALIA]RC_ZIMERead: ("+nSize.ToString()+":"+strRead+") "+ImeReadStrBuilder);
 				}
 				finally
 				{
